@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 
-namespace RemoteControl
+namespace RemoteControl.RadioControl
 {
 	/// <summary>
 	/// Summary description for AdvancedRadioControl.
