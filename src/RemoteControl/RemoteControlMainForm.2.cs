@@ -107,9 +107,9 @@ namespace RemoteControl
 							}
 							else if(sSerialData.StartsWith("$RESEND"))
 							{
-								// A resend repeats the last line without the "\r\n" that the first
-								// send added.
-								serialPort.Write("$" + sLastSentHexFileLine);
+								// A resend repeats the last line with the "\r\n" that ends every
+								// line.
+								serialPort.Write("$" + sLastSentHexFileLine + "\r\n");
 							} 
 							else if(sSerialData.StartsWith("$>JSHOW,THISPORT,"))
 							{
@@ -180,6 +180,7 @@ namespace RemoteControl
 								// below, or ACTIVE and FAILED lines would be parsed as
 								// coordinates.
 								sJ30Active = sSerialData.Substring(17);
+								checkBoxListEnable.BeginInvoke(new InvokeDelegate(SetJ30ActiveCheckbox));
 							}
 							else if(sSerialData.StartsWith("$>JRTK,30,OK"))
 							{
@@ -666,6 +667,37 @@ namespace RemoteControl
 			catch(InvalidOperationException)
 			{
 			}
+		}
+
+		/// <summary>
+		/// Mono's SerialPort never raises DataReceived. There a worker thread calls the handler
+		/// whenever bytes wait on the open port, one call at a time, as the event does on Windows.
+		/// </summary>
+		private void StartDataReceivedPolling()
+		{
+			if(Type.GetType("Mono.Runtime") == null)
+				return;
+			System.Threading.Thread pollThread = new System.Threading.Thread(delegate()
+			{
+				while(!IsDisposed)
+				{
+					try
+					{
+						if(serialPort.IsOpen && serialPort.BytesToRead > 0)
+							serialPort_DataReceived(serialPort, null);
+					}
+					// the port was closed between the test and the read
+					catch(InvalidOperationException)
+					{
+					}
+					catch(IOException)
+					{
+					}
+					System.Threading.Thread.Sleep(10);
+				}
+			});
+			pollThread.IsBackground = true;
+			pollThread.Start();
 		}
 
 		/// <summary>

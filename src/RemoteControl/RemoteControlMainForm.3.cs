@@ -365,9 +365,11 @@ namespace RemoteControl
                     }
                 }
 
-                // Runs the same restore-and-flush sequence as form closing, but with null event
-                // args. That call reads e.Cancel only while the advanced radio dialog is visible.
-                Form1_Closing(sender, null);
+                // Closes the advanced radio dialog first, then runs the same restore-and-flush
+                // sequence as form closing.
+                if (AdvancedRadioControl.Visible)
+                    AdvancedRadioControl.CloseDialog();
+                Form1_Closing(sender, new CancelEventArgs());
 
                 // Flushes and discards both buffers before closing so that no leftover bytes reach
                 // the next connection.
@@ -1036,6 +1038,457 @@ namespace RemoteControl
             {
                 buttonSaveRadioConfig.Enabled = true;
                 m_bRadioUnitAddressChanged = true;
+            }
+        }
+
+        private void textBoxPrimaryAddress_TextChanged(object sender, System.EventArgs e)
+        {
+            if (textBoxPrimaryTx.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bRadioAddressPrimaryChanged = true;
+            }
+        }
+
+        private void textBoxSecondaryAddress_TextChanged(object sender, System.EventArgs e)
+        {
+            if (textBoxSecondaryTx.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bRadioAddressSecondaryChanged = true;
+            }
+        }
+
+        private void comboBoxSatelChannelSpacing_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (comboBoxSatelChannelSpacing.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bSatelChannelSpacingChanged = true;
+            }
+        }
+
+        private void textBoxNetworkAddress_TextChanged(object sender, System.EventArgs e)
+        {
+            if (textBoxNetworkAddress.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bRadioNetworkAddressChanged = true;
+            }
+        }
+
+        private void comboBoxMHRadioMode_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (comboBoxMHRadioMode.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bRadioModeChanged = true;
+            }
+        }
+
+        private void comboBoxMHRadioChannel_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (comboBoxMHRadioChannel.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bRadioChannelChanged = true;
+            }
+        }
+
+        /// <summary>
+        /// The track bar works in MHz times 100000, so 43350000 is shown as 433.50000 MHz.
+        /// </summary>
+        private void trackBarL400Frequency_ValueChanged(object sender, System.EventArgs e)
+        {
+            labelL400CurrentFrequency.Text = (trackBarL400Frequency.Value / 100000.0).ToString("##0.00000") + " MHz";
+            if (trackBarL400Frequency.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bRadioFrequencyChanged = true;
+            }
+        }
+
+        private void comboBoxRadioPortBaudRate_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (comboBoxRadioPortBaudRate.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bNoRadioBaudChanged = true;
+            }
+        }
+
+        private void comboBoxGGAOutputInterval_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (comboBoxGGAOutputInterval.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bNoRadioGGAIntervalChanged = true;
+            }
+        }
+
+        /// <summary>
+        /// The baud rate and the GGA interval can be chosen only while the startup search is off.
+        /// </summary>
+        private void checkBoxAutoSearchForRadio_CheckStateChanged(object sender, System.EventArgs e)
+        {
+            comboBoxRadioPortBaudRate.Enabled = !checkBoxAutoSearchForRadio.Checked;
+            comboBoxGGAOutputInterval.Enabled = !checkBoxAutoSearchForRadio.Checked;
+            if (checkBoxAutoSearchForRadio.Enabled == true)
+            {
+                buttonSaveRadioConfig.Enabled = true;
+                m_bNoRadioStartupQueryChanged = true;
+            }
+        }
+
+        /// <summary>
+        /// Sends one changed SATEL setting a tick. Each command is the query with the value added,
+        /// and the value shown is cleared so that timerNextQuery reads it back. Once nothing is
+        /// left, the query timer takes over again.
+        /// </summary>
+        private void timerSatelFreqQuery_Tick(object sender, System.EventArgs e)
+        {
+            if (m_bRadioChannelChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,CHANNEL," + trackBarChannel.Value.ToString() + "\r\n");
+                m_bRadioChannelChanged = false;
+                labelChannel.Text = "";
+                labelFrequency.Text = "";
+            }
+            else if (m_bRadioAddressPrimaryChanged)
+            {
+                // Addresses are shown in decimal and sent in hex, the form the replies give.
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,ADDRESS_P," + int.Parse(textBoxPrimaryTx.Text).ToString("X4") + "," +
+                    int.Parse(textBoxPrimaryRx.Text).ToString("X4") + "\r\n");
+                m_bRadioAddressPrimaryChanged = false;
+                textBoxPrimaryTx.Text = "";
+                textBoxPrimaryRx.Text = "";
+            }
+            else if (m_bRadioAddressSecondaryChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,ADDRESS_S," + int.Parse(textBoxSecondaryTx.Text).ToString("X4") + "," +
+                    int.Parse(textBoxSecondaryRx.Text).ToString("X4") + "\r\n");
+                m_bRadioAddressSecondaryChanged = false;
+                textBoxSecondaryTx.Text = "";
+                textBoxSecondaryRx.Text = "";
+            }
+            else if (m_bRadioThresholdChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,THRESHOLD," + trackBarThreshold.Value.ToString() + "\r\n");
+                m_bRadioThresholdChanged = false;
+                labelThreshold.Text = "";
+            }
+            else if (m_bRadioPowerChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,POWER," + trackBarSatelOutputPower.Value.ToString() + "\r\n");
+                m_bRadioPowerChanged = false;
+                labelOutputSatelPower.Text = "";
+            }
+            else if (m_bSatelChannelSpacingChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,CHANNELSPACING," + comboBoxSatelChannelSpacing.Text + "\r\n");
+                m_bSatelChannelSpacingChanged = false;
+                sSatelChannelSpacing = "";
+                labelFrequency.Text = "";
+            }
+            else
+            {
+                timerSatelFreqQuery.Enabled = false;
+                timerNextQuery.Enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// Sends one changed Microhard setting a tick, in the same way as timerSatelFreqQuery_Tick.
+        /// </summary>
+        private void timerMicrohardSave_Tick(object sender, System.EventArgs e)
+        {
+            if (m_bRadioPowerChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,POWER," + trackBarMicrohardPower.Value.ToString() + "\r\n");
+                m_bRadioPowerChanged = false;
+                labelOutputMicrohardPower.Text = "";
+            }
+            else if (m_bRadioRetransmissionsChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,RETRANSMIT," + trackBarRetransmissions.Value.ToString() + "\r\n");
+                m_bRadioRetransmissionsChanged = false;
+                labelRetransmissions.Text = "";
+            }
+            else if (m_bRadioFECModeChanged)
+            {
+                // The inverse of SetRadioFECModeText: indexes 2 and 3 are the modes 4 and 5.
+                int iFECMode = comboBoxFECMode.SelectedIndex;
+                if (iFECMode > 1)
+                    iFECMode += 2;
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,FECMODE," + iFECMode.ToString() + "\r\n");
+                m_bRadioFECModeChanged = false;
+                sRadioFECMode = "";
+            }
+            else if (m_bRadioUnitAddressChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,UNITADDRESS," + textBoxUnitAddress.Text + "\r\n");
+                m_bRadioUnitAddressChanged = false;
+                textBoxUnitAddress.Text = "";
+            }
+            else if (m_bRadioDestinationAddressChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,DESTADDRESS," + textBoxDestinationMicrohardAddress.Text + "\r\n");
+                m_bRadioDestinationAddressChanged = false;
+                textBoxDestinationMicrohardAddress.Text = "";
+            }
+            else if (m_bRadioNetworkAddressChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,NETWORKADDRESS," + textBoxNetworkAddress.Text + "\r\n");
+                m_bRadioNetworkAddressChanged = false;
+                textBoxNetworkAddress.Text = "";
+            }
+            else if (m_bRadioModeChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,MODE," + comboBoxMHRadioMode.Text + "\r\n");
+                m_bRadioModeChanged = false;
+                sRadioMode = "";
+            }
+            else if (m_bRadioChannelChanged)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,CHANNEL," + comboBoxMHRadioChannel.Text + "\r\n");
+                m_bRadioChannelChanged = false;
+                sRadioChannel = "";
+            }
+            else if (m_bRadioFrequencyChanged && m_bMicrohardL400)
+            {
+                serialPort.WriteLine("$JRELAY,PORTC,$JRADIO,FREQUENCY," + (trackBarL400Frequency.Value / 100000.0).ToString("##0.00000") + "\r\n");
+                m_bRadioFrequencyChanged = false;
+                labelL400CurrentFrequency.Text = "";
+            }
+            else
+            {
+                timerMicrohardSave.Enabled = false;
+                timerNextQuery.Enabled = true;
+            }
+        }
+
+        /// <summary>
+        /// Shows the advanced radio terminal below the tabs and grows the form so that it fits.
+        /// </summary>
+        private void buttonAdvancedRadio_Click(object sender, System.EventArgs e)
+        {
+            iAdvancedHeight = iOriginalHeight + AdvancedRadioControl.Height;
+            this.Height = iAdvancedHeight;
+            AdvancedRadioControl.Visible = true;
+            AdvancedRadioControl.Enabled = true;
+            myRegistry.TabClickRadioExpert ++;
+        }
+
+        /// <summary>
+        /// QUIT disables the terminal, which then hides and gives the form its first height back.
+        /// </summary>
+        private void AdvancedRadioControl_EnabledChanged(object sender, System.EventArgs e)
+        {
+            if (!AdvancedRadioControl.Enabled)
+            {
+                AdvancedRadioControl.Visible = false;
+                this.Height = iOriginalHeight;
+            }
+        }
+
+        private void AdvancedRadioControl_OnUserRequest(object sender, KeyPressEventArgs e)
+        {
+            serialPort.Write(e.KeyChar.ToString());
+        }
+
+        private void AdvancedRadioControl_OnUserStringRequest(object sender, string s)
+        {
+            serialPort.Write(s);
+        }
+
+        /// <summary>
+        /// A change made by the user turns the receiver's list on or off, and the list's controls
+        /// with it.
+        /// </summary>
+        private void checkBoxListEnable_Click(object sender, System.EventArgs e)
+        {
+            serialPort.WriteLine("$JRTK,30,ACTIVE," + (checkBoxListEnable.Checked ? "1" : "0") + "\r\n");
+            EnableBaseStationGui(checkBoxListEnable.Checked);
+        }
+
+        /// <summary>
+        /// Degrees from a degree box and its minute box, and its second box for DMS. The sign is
+        /// carried by the degrees: -45 and 30 minutes is -45.5.
+        /// </summary>
+        private double dGetDegrees(TextBox textBoxDegrees, TextBox textBoxMinutes, TextBox textBoxSeconds)
+        {
+            double dDegrees = Math.Abs(double.Parse(textBoxDegrees.Text)) + double.Parse(textBoxMinutes.Text) / 60.0;
+            if (textBoxSeconds != null)
+                dDegrees += double.Parse(textBoxSeconds.Text) / 3600.0;
+            return textBoxDegrees.Text.Trim().StartsWith("-") ? -dDegrees : dDegrees;
+        }
+
+        /// <summary>
+        /// Writes the coordinate of the chosen format's fields to the first free slot, then reads
+        /// that slot back into the list. A field that does not parse sends nothing.
+        /// </summary>
+        private void buttonAdd_Click(object sender, System.EventArgs e)
+        {
+            double dLat, dLong, dHeight;
+            string sField = "Latitude";
+            try
+            {
+                if (comboBoxCoordinateFormat.SelectedIndex == 0)
+                {
+                    dLat = double.Parse(textBoxLatitude.Text);
+                    sField = "Longitude";
+                    dLong = double.Parse(textBoxLongitude.Text);
+                }
+                else
+                {
+                    bool bDMS = comboBoxCoordinateFormat.SelectedIndex == 2;
+                    dLat = dGetDegrees(textBoxLatitudeDMM_Degrees, bDMS ? textBoxLatitudeDMS_Minutes : textBoxLatitudeDMM_Minutes,
+                        bDMS ? textBoxLatitudeDMS_Seconds : null);
+                    sField = "Longitude";
+                    dLong = dGetDegrees(textBoxLongitudeDMM_Degrees, bDMS ? textBoxLongitudeDMS_Minutes : textBoxLongitudeDMM_Minutes,
+                        bDMS ? textBoxLongitudeDMS_Seconds : null);
+                }
+                sField = "Height";
+                dHeight = double.Parse(textBoxHeight.Text);
+            }
+            catch (FormatException)
+            {
+                statusBar1.Text = "Invalid " + sField;
+                return;
+            }
+
+            int iSlot = Array.FindIndex(EclipseRawCoords, s => s.Length == 0);
+            if (iSlot < 0)
+                return;
+            serialPort.WriteLine("$JRTK,30," + iSlot.ToString() + "," + dLat.ToString("##0.00000000") + "," +
+                dLong.ToString("###0.00000000") + "," + dHeight.ToString("###0.000") + "\r\n");
+            m_iSingleReadCoordinate = iSlot;
+            serialPort.WriteLine("$JRTK,30," + iSlot.ToString() + "\r\n");
+        }
+
+        /// <summary>
+        /// Empties the selected entry's slot by writing the zero coordinate. The entry's text
+        /// begins with its slot number.
+        /// </summary>
+        private void contextMenu_Delete_Click(object sender, System.EventArgs e)
+        {
+            if (listBoxCoordinates.SelectedIndex < 0)
+                return;
+            string sEntry = listBoxCoordinates.SelectedItem.ToString();
+            int iSlot = int.Parse(sEntry.Substring(0, sEntry.IndexOfAny("* ".ToCharArray())));
+            serialPort.WriteLine("$JRTK,30," + iSlot.ToString() + ",0.00000000,0.00000000,0.000\r\n");
+            listBoxCoordinates.Items.RemoveAt(listBoxCoordinates.SelectedIndex);
+            EclipseRawCoords[iSlot] = "";
+        }
+
+        /// <summary>
+        /// The receiver saves its list once the query completes (see serialPort_DataReceived).
+        /// </summary>
+        private void buttonSaveCoords_Click(object sender, System.EventArgs e)
+        {
+            m_bSendBaseCoordsSaveAfterQuery = true;
+            serialPort.WriteLine("$JRELAY,PORTC,$JBASESTATION,QUERY\r\n");
+        }
+
+        private void menuItem_SaveListToFile_Click(object sender, System.EventArgs e)
+        {
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                SaveListToFile(saveFileDialog.FileName);
+        }
+
+        /// <summary>
+        /// One line a slot, as "height,lat,long", and an empty line for a free slot.
+        /// </summary>
+        private void SaveListToFile(string sFileName)
+        {
+            System.IO.File.WriteAllLines(sFileName, EclipseRawCoords);
+        }
+
+        private void menuItem_LoadListFromFile_Click(object sender, System.EventArgs e)
+        {
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            if (serialPort.IsOpen && openFileDialog.ShowDialog() == DialogResult.OK)
+                LoadListFromFile(openFileDialog.FileName);
+        }
+
+        /// <summary>
+        /// Writes every slot of a saved list back to the receiver, a free slot as the zero
+        /// coordinate, then reads the list again.
+        /// </summary>
+        private void LoadListFromFile(string sFileName)
+        {
+            string[] sLines = System.IO.File.ReadAllLines(sFileName);
+            for (int i = 0; i < sLines.Length && i < EclipseRawCoords.Length; i++)
+            {
+                string[] sFields = (sLines[i].Length == 0 ? "0.000,0.00000000,0.00000000" : sLines[i]).Split(',');
+                serialPort.WriteLine("$JRTK,30," + i.ToString() + "," + sFields[1] + "," + sFields[2] + "," + sFields[0] + "\r\n");
+            }
+            listBoxCoordinates.Items.Clear();
+            ClearEclipseRawCoords();
+            m_iReadCoordinateIndex = 0;
+            timerNextQuery.Enabled = true;
+        }
+
+        /// <summary>
+        /// Drives a firmware upgrade. It follows the download of the .hex file, then tells the
+        /// receiver the file's size and CRC, and shows the push of the file until every byte is
+        /// sent. The serial thread calls it too, so it always runs on the form's thread.
+        /// </summary>
+        private void timerUpgrade_Tick(object sender, System.EventArgs e)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(timerUpgrade_Tick), sender, e);
+                return;
+            }
+            if (!m_bUpgradeInProgress)
+            {
+                m_bUpgradeInProgress = true;
+                m_lTotalHEXFileSize = 0;
+                lTimeElapsed = 0;
+                labelDownloadHexFile.Visible = true;
+                progressBarDownload.Visible = true;
+                labelDownloadTextProgress.Visible = true;
+                timerUpgrade.Enabled = true;
+            }
+            lTimeElapsed += timerUpgrade.Interval;
+
+            if (m_lTotalHEXFileSize == 0)
+            {
+                progressBarDownload.Value = Math.Min(myVersion.iPercentDownloadComplete, 100);
+                labelDownloadTextProgress.Text = myVersion.iPercentDownloadComplete.ToString() + "%";
+                if (myVersion.iPercentDownloadComplete >= 100)
+                {
+                    m_lTotalHEXFileSize = myVersion.m_HexFileStream.Length;
+                    myVersion.m_HexFileStream.Position = 0;
+                    m_lSentHEXFileBytes = 0;
+                    lTimeElapsed = 0;
+                    progressBarUpgrade.Visible = true;
+                    labelUpgradeFilePush.Visible = true;
+                    labelEstimatedTimeToCompletion.Visible = true;
+                    serialPort.WriteLine("$JDOWNLOAD,FAST,APP," + myVersion.sNewVersionHEXFileSize + "," + myVersion.sNewVersionHEXFileCRC + "\r\n");
+                }
+                return;
+            }
+
+            // The rate is measured once bytes have been sent; until then the default is used.
+            if (m_lSentHEXFileBytes * 1000 / lTimeElapsed > 0)
+                m_lSentHEXFileRate = m_lSentHEXFileBytes * 1000 / lTimeElapsed;
+            progressBarUpgrade.Value = (int)(m_lSentHEXFileBytes * 100 / m_lTotalHEXFileSize);
+            labelUpgradeFilePush.Text = m_lSentHEXFileBytes.ToString() + " of " + m_lTotalHEXFileSize.ToString() + " bytes";
+            labelEstimatedTimeToCompletion.Text = ((m_lTotalHEXFileSize - m_lSentHEXFileBytes) / m_lSentHEXFileRate).ToString() + " s left";
+
+            if (m_lSentHEXFileBytes >= m_lTotalHEXFileSize)
+            {
+                m_bUpgradeInProgress = false;
+                timerUpgrade.Enabled = false;
+                labelDownloadHexFile.Visible = false;
+                progressBarDownload.Visible = false;
+                labelDownloadTextProgress.Visible = false;
+                progressBarUpgrade.Visible = false;
+                labelUpgradeFilePush.Visible = false;
+                labelEstimatedTimeToCompletion.Visible = false;
             }
         }
 

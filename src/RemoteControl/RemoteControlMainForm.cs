@@ -40,6 +40,7 @@ namespace RemoteControl
 		//************************************************************
 		{//start of constructor
 			InitializeComponent();
+			StartDataReceivedPolling();
 
 			iOriginalHeight = 286;
 			iOriginalWidth = 465;
@@ -846,6 +847,8 @@ namespace RemoteControl
 			double dLat = double.Parse(sLatitude);
 			double dLong = double.Parse(sLongitude);
 			double dHeight = double.Parse(sHeight);
+			// The raw entry is stored as "height,lat,long", from the degrees that were read.
+			string sRawCoords = dHeight.ToString("###0.000") + "," + dLat.ToString("##0.00000000") + "," + dLong.ToString("###0.00000000");
 			if(comboBoxCoordinateFormat.SelectedIndex == 0)
 			{
 				sCoordinateString =  " " + dLat.ToString("##0.00000000") + "° ";
@@ -935,7 +938,7 @@ namespace RemoteControl
 			// back in exactly this zero format, and an empty one is never listed or stored. The
 			// read index below still advances, so list numbers stay matched to the receiver's slot
 			// numbers.
-			if(sLatitude != "0.00000000" && sLongitude != "0.00000000" && sHeight != "0.000")
+			if(!(sLatitude == "0.00000000" && sLongitude == "0.00000000" && sHeight == "0.000"))
 			{
 				bool bSelectedItem = false;
 				// An asterisk after the index marks the entry whose coordinates match the active
@@ -955,12 +958,7 @@ namespace RemoteControl
 					{
 						listBoxCoordinates.Items.Add(m_iReadCoordinateIndex.ToString() + sCoordinateString);
 					}
-					// The raw entry is stored as "height,lat,long". By this point dLat and dLong
-					// have been changed by the DMM and DMS branches, so the stored values are the
-					// leftover fractions, not the degrees that were read.
-					EclipseRawCoords[m_iReadCoordinateIndex] = dHeight.ToString("###0.000") + "," +
-						dLat.ToString("##0.00000000") + "," +
-						dLong.ToString("###0.00000000");
+					EclipseRawCoords[m_iReadCoordinateIndex] = sRawCoords;
 				}
 				else
 				{
@@ -977,9 +975,7 @@ namespace RemoteControl
 						{
 							listBoxCoordinates.Items.Insert(m_iSingleReadCoordinate, m_iSingleReadCoordinate.ToString() + sCoordinateString);
 						}
-						EclipseRawCoords[m_iSingleReadCoordinate] = dHeight.ToString("###0.000") + "," +
-							dLat.ToString("##0.00000000") + "," +
-							dLong.ToString("###0.00000000");
+						EclipseRawCoords[m_iSingleReadCoordinate] = sRawCoords;
 					}
 					catch(Exception)
 					{
@@ -991,9 +987,7 @@ namespace RemoteControl
 						{
 							listBoxCoordinates.Items.Add(m_iSingleReadCoordinate.ToString() + sCoordinateString);
 						}
-						EclipseRawCoords[m_iSingleReadCoordinate] = dHeight.ToString("###0.000") + "," +
-							dLat.ToString("##0.00000000") + "," +
-							dLong.ToString("###0.00000000");
+						EclipseRawCoords[m_iSingleReadCoordinate] = sRawCoords;
 					}
 					
 					m_iSingleReadCoordinate = (-1);
@@ -1064,6 +1058,38 @@ namespace RemoteControl
 			// Called with nulls so that the controls for the current coordinate format are updated
 			// after the enable state changes.
 			comboBoxCoordinateFormat_SelectedIndexChanged(null, null);
+		}
+
+
+		//*************************************************************************
+		private void comboBoxCoordinateFormat_SelectedIndexChanged(object sender, System.EventArgs e)
+		//*************************************************************************
+		{
+			// DDD has one box for each coordinate. DMM and DMS share the degree boxes, and add
+			// the minutes, or the minutes and seconds. The height box serves all three.
+			bool bDDD = comboBoxCoordinateFormat.SelectedIndex == 0;
+			bool bDMM = comboBoxCoordinateFormat.SelectedIndex == 1;
+			bool bDMS = comboBoxCoordinateFormat.SelectedIndex == 2;
+			textBoxLatitude.Visible = bDDD;
+			labelLatDDD.Visible = bDDD;
+			textBoxLongitude.Visible = bDDD;
+			labelLonDDD.Visible = bDDD;
+			textBoxLatitudeDMM_Degrees.Visible = bDMM || bDMS;
+			labelLatDMMdeg.Visible = bDMM || bDMS;
+			textBoxLongitudeDMM_Degrees.Visible = bDMM || bDMS;
+			labelLonDMMdeg.Visible = bDMM || bDMS;
+			textBoxLatitudeDMM_Minutes.Visible = bDMM;
+			labelLatDMM_Minutes.Visible = bDMM;
+			textBoxLongitudeDMM_Minutes.Visible = bDMM;
+			labelLonDMM_Minutes.Visible = bDMM;
+			textBoxLatitudeDMS_Minutes.Visible = bDMS;
+			labelLatDMS_Minutes.Visible = bDMS;
+			textBoxLatitudeDMS_Seconds.Visible = bDMS;
+			labelLatDMS_Seconds.Visible = bDMS;
+			textBoxLongitudeDMS_Minutes.Visible = bDMS;
+			labelLonDMS_Minutes.Visible = bDMS;
+			textBoxLongitudeDMS_Seconds.Visible = bDMS;
+			labelLonDMS_Seconds.Visible = bDMS;
 		}
 
 	}//end class RemoteControlMainForm
