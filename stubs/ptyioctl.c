@@ -1,10 +1,13 @@
-/* Stand-in for the modem lines of a real serial port: lets Mono's SerialPort open a pty.
-   LD_PRELOAD library; answers TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC with success when the real ioctl fails. */
+/* Stand-in for the modem lines and output queue of a real serial port: lets Mono's SerialPort use a pty.
+   LD_PRELOAD library; answers TIOCMGET/TIOCMSET/TIOCMBIS/TIOCMBIC with success when the real ioctl fails.
+   A pty reports no bytes waiting to be written, so the program cannot wait for its output to leave
+   before it discards the output queue; tcflush keeps that output instead of throwing it away. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <errno.h>
 #include <stdarg.h>
 #include <sys/ioctl.h>
+#include <termios.h>
 
 typedef int (*ioctl_fn)(int, unsigned long, ...);
 
@@ -40,4 +43,15 @@ int ioctl(int fd, unsigned long request, ...)
 	default:
 		return rc;
 	}
+}
+
+int tcflush(int fd, int queue)
+{
+	static int (*real_tcflush)(int, int);
+
+	if (!real_tcflush)
+		real_tcflush = (int (*)(int, int))dlsym(RTLD_NEXT, "tcflush");
+	if (queue == TCOFLUSH)
+		return 0;
+	return real_tcflush(fd, queue == TCIOFLUSH ? TCIFLUSH : queue);
 }
