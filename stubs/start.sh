@@ -5,7 +5,7 @@
 cd "$(dirname "$0")/.."
 python3 stubs/update_server.py --port 8765 --root stubs/updates &
 server=$!
-socat pty,link=/dev/ttyUSB0,raw,echo=0 EXEC:"python3 stubs/receiver.py $*" &
+socat pty,link=/dev/ttyUSB0,raw,echo=0 EXEC:"python3 stubs/receiver.py${*:+ $*}" &
 receiver=$!
 trap 'kill $server $receiver 2>/dev/null' EXIT
 sleep 1

@@ -751,31 +751,31 @@ namespace RemoteControl
             // label1
             // 
             this.label1.Location = new System.Drawing.Point(4, 8);
-            this.label1.Size = new System.Drawing.Size(40, 16);
+            this.label1.Size = new System.Drawing.Size(36, 16);
             this.label1.Text = "Radio";
             // 
             // labelRadioMfr
             // 
-            this.labelRadioMfr.Location = new System.Drawing.Point(46, 8);
+            this.labelRadioMfr.Location = new System.Drawing.Point(42, 8);
             this.labelRadioMfr.Size = new System.Drawing.Size(80, 16);
             this.labelRadioMfr.Text = "";
             // 
             // label2
             // 
-            this.label2.Location = new System.Drawing.Point(130, 8);
+            this.label2.Location = new System.Drawing.Point(120, 8);
             this.label2.Size = new System.Drawing.Size(46, 16);
             this.label2.Text = "Version";
             // 
             // labelRadioVersion
             // 
-            this.labelRadioVersion.Location = new System.Drawing.Point(178, 8);
-            this.labelRadioVersion.Size = new System.Drawing.Size(130, 16);
+            this.labelRadioVersion.Location = new System.Drawing.Point(168, 8);
+            this.labelRadioVersion.Size = new System.Drawing.Size(144, 16);
             this.labelRadioVersion.Text = "";
             // 
             // buttonAdvancedRadio
             // 
-            this.buttonAdvancedRadio.Location = new System.Drawing.Point(312, 4);
-            this.buttonAdvancedRadio.Size = new System.Drawing.Size(64, 22);
+            this.buttonAdvancedRadio.Location = new System.Drawing.Point(314, 4);
+            this.buttonAdvancedRadio.Size = new System.Drawing.Size(66, 22);
             this.buttonAdvancedRadio.Text = "Advanced";
             this.buttonAdvancedRadio.Enabled = false;
             this.buttonAdvancedRadio.Visible = false;
@@ -783,8 +783,8 @@ namespace RemoteControl
             // 
             // buttonSaveRadioConfig
             // 
-            this.buttonSaveRadioConfig.Location = new System.Drawing.Point(380, 4);
-            this.buttonSaveRadioConfig.Size = new System.Drawing.Size(64, 22);
+            this.buttonSaveRadioConfig.Location = new System.Drawing.Point(382, 4);
+            this.buttonSaveRadioConfig.Size = new System.Drawing.Size(62, 22);
             this.buttonSaveRadioConfig.Text = "Save";
             this.buttonSaveRadioConfig.Enabled = false;
             this.buttonSaveRadioConfig.Click += new System.EventHandler(this.button1_Click);
@@ -930,11 +930,12 @@ namespace RemoteControl
             // 
             // trackBarChannel
             // 
+            this.trackBarChannel.AutoSize = false;
             this.trackBarChannel.Location = new System.Drawing.Point(120, 26);
             this.trackBarChannel.Size = new System.Drawing.Size(320, 24);
-            this.trackBarChannel.AutoSize = false;
             this.trackBarChannel.Minimum = 0;
             this.trackBarChannel.Maximum = 255;
+            this.trackBarChannel.TickFrequency = 16;
             this.trackBarChannel.ValueChanged += new System.EventHandler(this.trackBar1_ValueChanged);
             // 
             // label5
@@ -1011,11 +1012,12 @@ namespace RemoteControl
             // 
             // trackBarThreshold
             // 
+            this.trackBarThreshold.AutoSize = false;
             this.trackBarThreshold.Location = new System.Drawing.Point(120, 104);
             this.trackBarThreshold.Size = new System.Drawing.Size(320, 24);
-            this.trackBarThreshold.AutoSize = false;
             this.trackBarThreshold.Minimum = -130;
             this.trackBarThreshold.Maximum = -60;
+            this.trackBarThreshold.Value = -130;
             this.trackBarThreshold.ValueChanged += new System.EventHandler(this.trackBar2_ValueChanged);
             // 
             // label10
@@ -1032,12 +1034,13 @@ namespace RemoteControl
             // 
             // trackBarSatelOutputPower
             // 
+            this.trackBarSatelOutputPower.AutoSize = false;
             this.trackBarSatelOutputPower.Location = new System.Drawing.Point(120, 130);
             this.trackBarSatelOutputPower.Size = new System.Drawing.Size(320, 24);
-            this.trackBarSatelOutputPower.AutoSize = false;
             this.trackBarSatelOutputPower.Minimum = 10;
             this.trackBarSatelOutputPower.Maximum = 1000;
-            this.trackBarSatelOutputPower.TickStyle = System.Windows.Forms.TickStyle.None;
+            this.trackBarSatelOutputPower.Value = 10;
+            this.trackBarSatelOutputPower.TickFrequency = 100;
             this.trackBarSatelOutputPower.ValueChanged += new System.EventHandler(this.trackBarOutputPower_ValueChanged);
             // 
             // label1MHOutputPower
@@ -1054,11 +1057,12 @@ namespace RemoteControl
             // 
             // trackBarMicrohardPower
             // 
+            this.trackBarMicrohardPower.AutoSize = false;
             this.trackBarMicrohardPower.Location = new System.Drawing.Point(120, 0);
             this.trackBarMicrohardPower.Size = new System.Drawing.Size(200, 24);
-            this.trackBarMicrohardPower.AutoSize = false;
             this.trackBarMicrohardPower.Minimum = 20;
             this.trackBarMicrohardPower.Maximum = 30;
+            this.trackBarMicrohardPower.Value = 20;
             this.trackBarMicrohardPower.ValueChanged += new System.EventHandler(this.trackBarMicrohardPower_ValueChanged);
             // 
             // labelRegionStatic
@@ -1089,12 +1093,12 @@ namespace RemoteControl
             // 
             // trackBarRetransmissions
             // 
+            this.trackBarRetransmissions.AutoSize = false;
             this.trackBarRetransmissions.Location = new System.Drawing.Point(120, 26);
             this.trackBarRetransmissions.Size = new System.Drawing.Size(200, 24);
-            this.trackBarRetransmissions.AutoSize = false;
             this.trackBarRetransmissions.Minimum = 0;
             this.trackBarRetransmissions.Maximum = 255;
-            this.trackBarRetransmissions.TickStyle = System.Windows.Forms.TickStyle.None;
+            this.trackBarRetransmissions.TickFrequency = 16;
             this.trackBarRetransmissions.ValueChanged += new System.EventHandler(this.trackBarRetransmissions_ValueChanged);
             // 
             // labelMHRadioMode
@@ -1206,12 +1210,13 @@ namespace RemoteControl
             // 
             // trackBarL400Frequency
             // 
+            this.trackBarL400Frequency.AutoSize = false;
             this.trackBarL400Frequency.Location = new System.Drawing.Point(180, 104);
             this.trackBarL400Frequency.Size = new System.Drawing.Size(260, 24);
-            this.trackBarL400Frequency.AutoSize = false;
             this.trackBarL400Frequency.Minimum = 40000000;
             this.trackBarL400Frequency.Maximum = 48000000;
-            this.trackBarL400Frequency.TickStyle = System.Windows.Forms.TickStyle.None;
+            this.trackBarL400Frequency.Value = 40000000;
+            this.trackBarL400Frequency.TickFrequency = 100000;
             this.trackBarL400Frequency.SmallChange = 2500;
             this.trackBarL400Frequency.LargeChange = 100000;
             this.trackBarL400Frequency.Visible = false;
