@@ -98,8 +98,14 @@ namespace RemoteControl.Tests
 			}
 		}
 
-		public T On<T>(Func<T> f) { return (T)Form.Invoke(f); }
-		public void On(Action a) { Form.Invoke(a); }
+		public T On<T>(Func<T> f)
+		{
+			if (!m_UiThread.IsAlive)
+				throw new InvalidOperationException("The program has ended", MainException);
+			return (T)Form.Invoke(f);
+		}
+
+		public void On(Action a) { On(() => { a(); return 0; }); }
 
 		public T Field<T>(string sName)
 		{
