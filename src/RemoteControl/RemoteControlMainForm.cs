@@ -869,27 +869,29 @@ namespace RemoteControl
 			{
 				// DMM example: 45.5 gives 45 degrees, and the fraction 0.5 times 60 gives 30
 				// minutes. For -45.5 the degrees are -45 and the minutes come out as -30, then
-				// flip to 30, so only the degrees carry the sign.
+				// flip to 30, so only the degrees carry the sign; -0.5 shows as -0°30'.
 				int iLatDeg = (int)dLat;
+				string sLatDeg = (dLat < 0 ? "-" : "") + Math.Abs(iLatDeg).ToString();
 				dLat = dLat - iLatDeg;
 				dLat = dLat * 60.0;
-				if(iLatDeg < 0)
+				if(dLat < 0)
 				{
 					dLat = dLat * -1.0;
 				}
-				sCoordinateString =  " " + iLatDeg.ToString() + "°" + dLat.ToString("#0.0000000") + "' ";
+				sCoordinateString =  " " + sLatDeg + "°" + dLat.ToString("#0.0000000") + "' ";
 				while(sCoordinateString.Length < 16)
 				{
 					sCoordinateString += " ";
 				}
 				int iLongDeg = (int)dLong;
+				string sLongDeg = (dLong < 0 ? "-" : "") + Math.Abs(iLongDeg).ToString();
 				dLong = dLong - iLongDeg;
 				dLong = dLong * 60.0;
-				if(iLongDeg < 0)
+				if(dLong < 0)
 				{
 					dLong = dLong * -1.0;
 				}
-				sCoordinateString += iLongDeg.ToString() + "°" + dLong.ToString("#0.0000000") + "' ";
+				sCoordinateString += sLongDeg + "°" + dLong.ToString("#0.0000000") + "' ";
 				
 				while(sCoordinateString.Length < 32)
 				{
@@ -900,9 +902,10 @@ namespace RemoteControl
 			else if(comboBoxCoordinateFormat.SelectedIndex == 2)
 			{
 				int iLatDeg = (int)dLat;
+				string sLatDeg = (dLat < 0 ? "-" : "") + Math.Abs(iLatDeg).ToString();
 				dLat = dLat - iLatDeg;
 				dLat = dLat * 60.0;
-				if(iLatDeg < 0)
+				if(dLat < 0)
 				{
 					dLat = dLat * -1.0;
 				}
@@ -911,22 +914,23 @@ namespace RemoteControl
 				int iLatMin = (int)dLat;
 				dLat = dLat - iLatMin;
 				dLat = dLat * 60.0;
-				sCoordinateString =  " " + iLatDeg.ToString() + "°" + iLatMin.ToString() + "'" + dLat.ToString("#0.00000") + "\" ";
+				sCoordinateString =  " " + sLatDeg + "°" + iLatMin.ToString() + "'" + dLat.ToString("#0.00000") + "\" ";
 				while(sCoordinateString.Length < 15)
 				{
 					sCoordinateString += " ";
 				}
 				int iLongDeg = (int)dLong;
+				string sLongDeg = (dLong < 0 ? "-" : "") + Math.Abs(iLongDeg).ToString();
 				dLong = dLong - iLongDeg;
 				dLong = dLong * 60.0;
-				if(iLongDeg < 0)
+				if(dLong < 0)
 				{
 					dLong = dLong * -1.0;
 				}
 				int iLongMin = (int)dLong;
 				dLong = dLong - iLongMin;
 				dLong = dLong * 60.0;
-				sCoordinateString += iLongDeg.ToString() + "°" + iLongMin.ToString() + "'" + dLong.ToString("#0.00000") + "\" ";
+				sCoordinateString += sLongDeg + "°" + iLongMin.ToString() + "'" + dLong.ToString("#0.00000") + "\" ";
 				while(sCoordinateString.Length < 30)
 				{
 					sCoordinateString += " ";
