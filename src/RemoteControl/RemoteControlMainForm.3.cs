@@ -1358,7 +1358,7 @@ namespace RemoteControl
             }
 
             int iSlot = Array.FindIndex(EclipseRawCoords, s => s.Length == 0);
-            if (iSlot < 0)
+            if (iSlot < 0 || !serialPort.IsOpen)
                 return;
             serialPort.WriteLine("$JRTK,30," + iSlot.ToString() + "," + dLat.ToString("##0.00000000") + "," +
                 dLong.ToString("###0.00000000") + "," + dHeight.ToString("###0.000") + "\r\n");
@@ -1386,8 +1386,11 @@ namespace RemoteControl
         /// </summary>
         private void buttonSaveCoords_Click(object sender, System.EventArgs e)
         {
-            m_bSendBaseCoordsSaveAfterQuery = true;
-            serialPort.WriteLine("$JRELAY,PORTC,$JBASESTATION,QUERY\r\n");
+            if (serialPort.IsOpen)
+            {
+                m_bSendBaseCoordsSaveAfterQuery = true;
+                serialPort.WriteLine("$JRELAY,PORTC,$JBASESTATION,QUERY\r\n");
+            }
         }
 
         private void menuItem_SaveListToFile_Click(object sender, System.EventArgs e)
