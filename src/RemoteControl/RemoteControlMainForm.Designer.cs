@@ -1016,6 +1016,7 @@ namespace RemoteControl
             this.trackBarThreshold.AutoSize = false;
             this.trackBarThreshold.Minimum = -130;
             this.trackBarThreshold.Maximum = -60;
+            this.trackBarThreshold.Value = -60;
             this.trackBarThreshold.ValueChanged += new System.EventHandler(this.trackBar2_ValueChanged);
             // 
             // label10
@@ -1038,6 +1039,7 @@ namespace RemoteControl
             this.trackBarSatelOutputPower.Minimum = 10;
             this.trackBarSatelOutputPower.Maximum = 1000;
             this.trackBarSatelOutputPower.TickStyle = System.Windows.Forms.TickStyle.None;
+            this.trackBarSatelOutputPower.Value = 10;
             this.trackBarSatelOutputPower.ValueChanged += new System.EventHandler(this.trackBarOutputPower_ValueChanged);
             // 
             // label1MHOutputPower
@@ -1059,6 +1061,7 @@ namespace RemoteControl
             this.trackBarMicrohardPower.AutoSize = false;
             this.trackBarMicrohardPower.Minimum = 20;
             this.trackBarMicrohardPower.Maximum = 30;
+            this.trackBarMicrohardPower.Value = 20;
             this.trackBarMicrohardPower.ValueChanged += new System.EventHandler(this.trackBarMicrohardPower_ValueChanged);
             // 
             // labelRegionStatic
@@ -1215,6 +1218,7 @@ namespace RemoteControl
             this.trackBarL400Frequency.SmallChange = 2500;
             this.trackBarL400Frequency.LargeChange = 100000;
             this.trackBarL400Frequency.Visible = false;
+            this.trackBarL400Frequency.Value = 40000000;
             this.trackBarL400Frequency.ValueChanged += new System.EventHandler(this.trackBarL400Frequency_ValueChanged);
             // 
             // checkBoxAutoSearchForRadio
