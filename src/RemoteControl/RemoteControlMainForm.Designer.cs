@@ -931,8 +931,8 @@ namespace RemoteControl
             // trackBarChannel
             // 
             this.trackBarChannel.Location = new System.Drawing.Point(120, 26);
-            this.trackBarChannel.Size = new System.Drawing.Size(320, 24);
             this.trackBarChannel.AutoSize = false;
+            this.trackBarChannel.Size = new System.Drawing.Size(320, 24);
             this.trackBarChannel.Minimum = 0;
             this.trackBarChannel.Maximum = 255;
             this.trackBarChannel.ValueChanged += new System.EventHandler(this.trackBar1_ValueChanged);
@@ -1012,8 +1012,8 @@ namespace RemoteControl
             // trackBarThreshold
             // 
             this.trackBarThreshold.Location = new System.Drawing.Point(120, 104);
-            this.trackBarThreshold.Size = new System.Drawing.Size(320, 24);
             this.trackBarThreshold.AutoSize = false;
+            this.trackBarThreshold.Size = new System.Drawing.Size(320, 24);
             this.trackBarThreshold.Minimum = -130;
             this.trackBarThreshold.Maximum = -60;
             this.trackBarThreshold.Value = -60;
@@ -1034,8 +1034,8 @@ namespace RemoteControl
             // trackBarSatelOutputPower
             // 
             this.trackBarSatelOutputPower.Location = new System.Drawing.Point(120, 130);
-            this.trackBarSatelOutputPower.Size = new System.Drawing.Size(320, 24);
             this.trackBarSatelOutputPower.AutoSize = false;
+            this.trackBarSatelOutputPower.Size = new System.Drawing.Size(320, 24);
             this.trackBarSatelOutputPower.Minimum = 10;
             this.trackBarSatelOutputPower.Maximum = 1000;
             this.trackBarSatelOutputPower.TickStyle = System.Windows.Forms.TickStyle.None;
@@ -1057,8 +1057,8 @@ namespace RemoteControl
             // trackBarMicrohardPower
             // 
             this.trackBarMicrohardPower.Location = new System.Drawing.Point(120, 0);
-            this.trackBarMicrohardPower.Size = new System.Drawing.Size(200, 24);
             this.trackBarMicrohardPower.AutoSize = false;
+            this.trackBarMicrohardPower.Size = new System.Drawing.Size(200, 24);
             this.trackBarMicrohardPower.Minimum = 20;
             this.trackBarMicrohardPower.Maximum = 30;
             this.trackBarMicrohardPower.Value = 20;
@@ -1093,8 +1093,8 @@ namespace RemoteControl
             // trackBarRetransmissions
             // 
             this.trackBarRetransmissions.Location = new System.Drawing.Point(120, 26);
-            this.trackBarRetransmissions.Size = new System.Drawing.Size(200, 24);
             this.trackBarRetransmissions.AutoSize = false;
+            this.trackBarRetransmissions.Size = new System.Drawing.Size(200, 24);
             this.trackBarRetransmissions.Minimum = 0;
             this.trackBarRetransmissions.Maximum = 255;
             this.trackBarRetransmissions.TickStyle = System.Windows.Forms.TickStyle.None;
@@ -1210,8 +1210,8 @@ namespace RemoteControl
             // trackBarL400Frequency
             // 
             this.trackBarL400Frequency.Location = new System.Drawing.Point(180, 104);
-            this.trackBarL400Frequency.Size = new System.Drawing.Size(260, 24);
             this.trackBarL400Frequency.AutoSize = false;
+            this.trackBarL400Frequency.Size = new System.Drawing.Size(260, 24);
             this.trackBarL400Frequency.Minimum = 40000000;
             this.trackBarL400Frequency.Maximum = 48000000;
             this.trackBarL400Frequency.TickStyle = System.Windows.Forms.TickStyle.None;
