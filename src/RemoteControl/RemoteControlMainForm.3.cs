@@ -937,6 +937,7 @@ namespace RemoteControl
             comboBoxMHRadioMode.Visible = bVisible;
 
             labelRadioRetransmissions.Visible = !bVisible;
+            labelRetransmissions.Visible = !bVisible;
             trackBarRetransmissions.Visible = !bVisible;
             labelRadioFECMode.Visible = !bVisible;
             comboBoxFECMode.Visible = !bVisible;
