@@ -981,8 +981,8 @@ namespace RemoteControl
         }
 
         /// <summary>
-        /// The address is clamped to 1..65535. Text that is not a number becomes 1, and a value too
-        /// large for Int32 throws OverflowException, which is not caught here.
+        /// The address is clamped to 1..65535, a number beyond Int32 by its sign too. Text that is not
+        /// a number becomes 1.
         /// </summary>
         private void textBoxUnitAddress_Validated(object sender, System.EventArgs e)
         {
@@ -996,6 +996,10 @@ namespace RemoteControl
             catch (System.FormatException)
             {
                 textBoxUnitAddress.Text = "1";
+            }
+            catch (System.OverflowException)
+            {
+                textBoxUnitAddress.Text = textBoxUnitAddress.Text.Trim().StartsWith("-") ? "1" : "65535";
             }
 
             if (textBoxUnitAddress.Enabled == true)
@@ -1021,6 +1025,10 @@ namespace RemoteControl
             catch (System.FormatException)
             {
                 textBoxDestinationMicrohardAddress.Text = "1";
+            }
+            catch (System.OverflowException)
+            {
+                textBoxDestinationMicrohardAddress.Text = textBoxDestinationMicrohardAddress.Text.Trim().StartsWith("-") ? "1" : "65535";
             }
 
             if (textBoxDestinationMicrohardAddress.Enabled == true)
