@@ -306,7 +306,14 @@ namespace VersionControl
 			{
 				Process myProcess = new Process();
 				myProcess.StartInfo.FileName = m_DownloadFileName;
-				myProcess.Start();
+				try
+				{
+					myProcess.Start();
+				}
+				catch (System.ComponentModel.Win32Exception)
+				{
+					// no program opens the saved file (a .hex): it stays where the user saved it
+				}
 			}
 		}
 
