@@ -23,6 +23,8 @@ namespace RemoteControl.Tests
 		public static readonly string Root = FindRoot();
 		public static readonly string UpdateRoot = Path.Combine(Path.GetTempPath(), "rc-updates-" + Process.GetCurrentProcess().Id);
 		public static readonly string ServerLog = UpdateRoot + ".log";
+		/// <summary>The program's working folder, where it writes DorviVoUpdater.exe.</summary>
+		public static readonly string WorkDir = UpdateRoot + "-work";
 		static int s_iPorts = 0;
 
 		public readonly string PortName;
@@ -35,6 +37,8 @@ namespace RemoteControl.Tests
 		static App()
 		{
 			Directory.CreateDirectory(Path.Combine(UpdateRoot, "dorvivo"));
+			Directory.CreateDirectory(WorkDir);
+			Directory.SetCurrentDirectory(WorkDir);
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			int iPort = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -97,6 +101,9 @@ namespace RemoteControl.Tests
 				Thread.Sleep(50);
 			}
 		}
+
+		/// <summary>Whether the program still runs: its form may close itself.</summary>
+		public bool Running { get { return m_UiThread.IsAlive; } }
 
 		public T On<T>(Func<T> f) { return (T)Form.Invoke(f); }
 		public void On(Action a) { Form.Invoke(a); }
