@@ -23,6 +23,8 @@ namespace RemoteControl.Tests
 		public static readonly string Root = FindRoot();
 		public static readonly string UpdateRoot = Path.Combine(Path.GetTempPath(), "rc-updates-" + Process.GetCurrentProcess().Id);
 		public static readonly string ServerLog = UpdateRoot + ".log";
+		/// <summary>The program's working folder, where it writes DorviVoUpdater.exe.</summary>
+		public static readonly string WorkDir = UpdateRoot + "-work";
 		static int s_iPorts = 0;
 
 		public readonly string PortName;
@@ -35,6 +37,8 @@ namespace RemoteControl.Tests
 		static App()
 		{
 			Directory.CreateDirectory(Path.Combine(UpdateRoot, "dorvivo"));
+			Directory.CreateDirectory(WorkDir);
+			Directory.SetCurrentDirectory(WorkDir);
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
 			int iPort = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -42,6 +46,9 @@ namespace RemoteControl.Tests
 			Process server = Start("bash", "-c \"exec python3 stubs/update_server.py --port " + iPort + " --root " + UpdateRoot + " > " + ServerLog + " 2>&1\"");
 			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
 			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + iPort);
+			// The program leaves the responses of its downloads open; each of its runs is a process
+			// of its own, but here they share one and its connections to the server.
+			ServicePointManager.DefaultConnectionLimit = 100;
 			WaitUntil(() => { try { new TcpClient("127.0.0.1", iPort).Close(); return true; } catch (SocketException) { return false; } }, "the update server");
 		}
 
@@ -65,6 +72,7 @@ namespace RemoteControl.Tests
 				catch (TargetInvocationException e) { MainException = e.InnerException; }
 			});
 			m_UiThread.SetApartmentState(ApartmentState.STA);
+			m_UiThread.IsBackground = true;
 			m_UiThread.Start();
 			WaitUntil(() => (Form = Application.OpenForms.OfType<RemoteControlMainForm>().FirstOrDefault()) != null && Form.IsHandleCreated, "the main form");
 			// the version check at start is done (or found no server)
@@ -97,6 +105,9 @@ namespace RemoteControl.Tests
 				Thread.Sleep(50);
 			}
 		}
+
+		/// <summary>Whether the program still runs: its form may close itself.</summary>
+		public bool Running { get { return m_UiThread.IsAlive; } }
 
 		public T On<T>(Func<T> f)
 		{
