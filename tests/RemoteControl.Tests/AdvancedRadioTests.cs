@@ -17,7 +17,7 @@ namespace RemoteControl.Tests
 		static AdvancedRadioControl OpenTerminal(App app)
 		{
 			app.Connect();
-			app.On(() => app.Field<TabControl>("tabControl1").SelectedIndex = 1);
+			app.ShowTab(1);
 			App.WaitUntil(() => app.Get("buttonAdvancedRadio", c => c.Visible && c.Enabled), "the radio to be read");
 			app.Click("buttonAdvancedRadio");
 			return app.Field<AdvancedRadioControl>("AdvancedRadioControl");

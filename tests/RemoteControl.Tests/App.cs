@@ -155,6 +155,13 @@ namespace RemoteControl.Tests
 			On(() => { if (o is MenuItem) ((MenuItem)o).PerformClick(); else ((Button)o).PerformClick(); });
 		}
 
+		/// <summary>Selects a tab as the user does: 0 LCD, 1 Radio, 2 Base Station.</summary>
+		public void ShowTab(int iTab)
+		{
+			TabControl tabs = Field<TabControl>("tabControl1");
+			On(() => tabs.SelectedIndex = iTab);
+		}
+
 		/// <summary>Connect, then the stand-in's port, as a user picks it; waits for the queries to start.</summary>
 		public void Connect()
 		{

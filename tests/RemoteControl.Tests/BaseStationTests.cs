@@ -17,7 +17,7 @@ namespace RemoteControl.Tests
 			try
 			{
 				app.Connect();
-				app.On(() => app.Field<TabControl>("tabControl1").SelectedIndex = 2);
+				app.ShowTab(2);
 				App.WaitUntil(() => app.Get("checkBoxListEnable", c => c.Enabled), "the coordinate list", 90);
 				return app;
 			}

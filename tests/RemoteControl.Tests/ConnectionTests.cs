@@ -116,7 +116,7 @@ namespace RemoteControl.Tests
 				// a sub-screen lights the yellow LED alone
 				App.WaitUntil(() => InFront(app, "pictureBoxYellowLED") && !InFront(app, "pictureBoxGreenLED"), "the sub-screen's LEDs");
 
-				app.On(() => app.Field<TabControl>("tabControl1").SelectedIndex = 1);
+				app.ShowTab(1);
 				app.WaitReceived("$JRELAY,PORTC,$REMOTELCD,OFF");
 			}
 		}

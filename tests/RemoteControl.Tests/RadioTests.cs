@@ -14,7 +14,7 @@ namespace RemoteControl.Tests
 		static void OpenRadioTab(App app, string sPanel)
 		{
 			app.Connect();
-			app.On(() => app.Field<TabControl>("tabControl1").SelectedIndex = 1);
+			app.ShowTab(1);
 			App.WaitUntil(() => app.Get(sPanel, c => c.Visible && c.Enabled), "the radio panel", 60);
 		}
 
