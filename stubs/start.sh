@@ -11,3 +11,7 @@ trap 'kill $server $receiver 2>/dev/null' EXIT
 sleep 1
 http_proxy=http://127.0.0.1:8765 LD_PRELOAD="$PWD/stubs/ptyioctl.so" \
 	mono src/RemoteControl/bin/Debug/net48/RemoteControl.exe
+# The program's own update starts DorviVoUpdater.exe and ends; the updater needs the server until it is done.
+while pgrep -f DorviVoUpdater.exe >/dev/null; do
+	sleep 1
+done
