@@ -1050,7 +1050,35 @@ namespace RemoteControl
             }
         }
 
-        private void textBoxPrimaryAddress_TextChanged(object sender, System.EventArgs e)
+        /// <summary>
+        /// A SATEL address is kept within 0..65535 when its box is left, as the Microhard addresses
+        /// are kept within theirs. Text that is not a number becomes 0.
+        /// </summary>
+        private void textBoxSatelAddress_Validated(object sender, System.EventArgs e)
+        {
+            TextBox textBoxAddress = (TextBox)sender;
+            try
+            {
+                if (System.Int32.Parse(textBoxAddress.Text) >= 65535)
+                    textBoxAddress.Text = "65535";
+                else if (System.Int32.Parse(textBoxAddress.Text) <= 0)
+                    textBoxAddress.Text = "0";
+            }
+            catch (System.FormatException)
+            {
+                textBoxAddress.Text = "0";
+            }
+            catch (System.OverflowException)
+            {
+                textBoxAddress.Text = textBoxAddress.Text.Trim().StartsWith("-") ? "0" : "65535";
+            }
+        }
+
+        /// <summary>
+        /// As with the unit address, focusing a box of the pair marks the pair as changed; the
+        /// program's own writes to the boxes mark nothing.
+        /// </summary>
+        private void textBoxPrimaryAddress_GotFocus(object sender, System.EventArgs e)
         {
             if (textBoxPrimaryTx.Enabled == true)
             {
@@ -1059,7 +1087,7 @@ namespace RemoteControl
             }
         }
 
-        private void textBoxSecondaryAddress_TextChanged(object sender, System.EventArgs e)
+        private void textBoxSecondaryAddress_GotFocus(object sender, System.EventArgs e)
         {
             if (textBoxSecondaryTx.Enabled == true)
             {
@@ -1077,7 +1105,7 @@ namespace RemoteControl
             }
         }
 
-        private void textBoxNetworkAddress_TextChanged(object sender, System.EventArgs e)
+        private void textBoxNetworkAddress_GotFocus(object sender, System.EventArgs e)
         {
             if (textBoxNetworkAddress.Enabled == true)
             {

@@ -954,7 +954,8 @@ namespace RemoteControl
             // 
             this.textBoxPrimaryTx.Location = new System.Drawing.Point(100, 54);
             this.textBoxPrimaryTx.Size = new System.Drawing.Size(60, 20);
-            this.textBoxPrimaryTx.TextChanged += new System.EventHandler(this.textBoxPrimaryAddress_TextChanged);
+            this.textBoxPrimaryTx.Validated += new System.EventHandler(this.textBoxSatelAddress_Validated);
+            this.textBoxPrimaryTx.GotFocus += new System.EventHandler(this.textBoxPrimaryAddress_GotFocus);
             // 
             // label8
             // 
@@ -966,7 +967,8 @@ namespace RemoteControl
             // 
             this.textBoxPrimaryRx.Location = new System.Drawing.Point(190, 54);
             this.textBoxPrimaryRx.Size = new System.Drawing.Size(60, 20);
-            this.textBoxPrimaryRx.TextChanged += new System.EventHandler(this.textBoxPrimaryAddress_TextChanged);
+            this.textBoxPrimaryRx.Validated += new System.EventHandler(this.textBoxSatelAddress_Validated);
+            this.textBoxPrimaryRx.GotFocus += new System.EventHandler(this.textBoxPrimaryAddress_GotFocus);
             // 
             // label6
             // 
@@ -984,7 +986,8 @@ namespace RemoteControl
             // 
             this.textBoxSecondaryTx.Location = new System.Drawing.Point(100, 80);
             this.textBoxSecondaryTx.Size = new System.Drawing.Size(60, 20);
-            this.textBoxSecondaryTx.TextChanged += new System.EventHandler(this.textBoxSecondaryAddress_TextChanged);
+            this.textBoxSecondaryTx.Validated += new System.EventHandler(this.textBoxSatelAddress_Validated);
+            this.textBoxSecondaryTx.GotFocus += new System.EventHandler(this.textBoxSecondaryAddress_GotFocus);
             // 
             // label12
             // 
@@ -996,7 +999,8 @@ namespace RemoteControl
             // 
             this.textBoxSecondaryRx.Location = new System.Drawing.Point(190, 80);
             this.textBoxSecondaryRx.Size = new System.Drawing.Size(60, 20);
-            this.textBoxSecondaryRx.TextChanged += new System.EventHandler(this.textBoxSecondaryAddress_TextChanged);
+            this.textBoxSecondaryRx.Validated += new System.EventHandler(this.textBoxSatelAddress_Validated);
+            this.textBoxSecondaryRx.GotFocus += new System.EventHandler(this.textBoxSecondaryAddress_GotFocus);
             // 
             // label9
             // 
@@ -1167,7 +1171,7 @@ namespace RemoteControl
             // 
             this.textBoxNetworkAddress.Location = new System.Drawing.Point(250, 54);
             this.textBoxNetworkAddress.Size = new System.Drawing.Size(60, 20);
-            this.textBoxNetworkAddress.TextChanged += new System.EventHandler(this.textBoxNetworkAddress_TextChanged);
+            this.textBoxNetworkAddress.GotFocus += new System.EventHandler(this.textBoxNetworkAddress_GotFocus);
             // 
             // labelRadioUnitAddress
             // 

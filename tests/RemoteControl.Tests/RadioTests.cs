@@ -44,15 +44,22 @@ namespace RemoteControl.Tests
 			});
 		}
 
-		/// <summary>Presses Save and waits until the radio got these sets and the panel is read again.</summary>
-		static void Save(App app, string sPanel, string sSets)
+		/// <summary>
+		/// Presses Save, waits until the radio got these sets and the panel is read again, and finds each set sent once.
+		/// The query timer may tick before the save timer does; it then opens the panel while the saving goes on.
+		/// </summary>
+		static void Save(App app, string sPanel, string sSets, bool bQueryTimerFirst = false)
 		{
 			app.Click("buttonSaveRadioConfig");
+			if (bQueryTimerFirst)
+				app.Call("timerNextQuery_Tick", null, EventArgs.Empty);
 			foreach (string s in sSets.Split(' '))
 				app.WaitReceived("$JRELAY,PORTC,$JRADIO," + s, 60);
 			App.WaitUntil(() => app.Get(sPanel, c => c.Enabled) && !app.Field<Timer>("timerNextQuery").Enabled &&
 				!app.Field<Timer>("timerSatelFreqQuery").Enabled && !app.Field<Timer>("timerMicrohardSave").Enabled,
 				"the panel to be read again", 60);
+			foreach (string s in sSets.Split(' '))
+				Assert.Single(app.Received(), "$JRELAY,PORTC,$JRADIO," + s);
 		}
 
 		/// <summary>Every visible control of the panel that takes input is on top at its corners and centre.</summary>
@@ -71,7 +78,7 @@ namespace RemoteControl.Tests
 		}
 
 		[Fact]
-		public void SatelSettingsAreShownAndTheSavedChannelAndPowerComeBack()
+		public void SatelSettingsAreShownAndTheSavedOnesComeBack()
 		{
 			using (App app = new App("--radio SATEL"))
 			{
@@ -81,9 +88,14 @@ namespace RemoteControl.Tests
 				AssertReachable(app, "panelSatel");
 
 				Change(app, "trackBarChannel", "5");
+				// text that is no number is sent as address 0
+				Change(app, "textBoxPrimaryTx", "1A2B");
+				Change(app, "textBoxSecondaryTx", "300");
+				Change(app, "trackBarThreshold", "-112");
 				Change(app, "trackBarSatelOutputPower", "200");
-				Save(app, "panelSatel", "CHANNEL,5 POWER,200");
-				Assert.Equal("438.0625 5 200", Shown(app, "labelFrequency labelChannel labelOutputSatelPower"));
+				Save(app, "panelSatel", "CHANNEL,5 ADDRESS_P,0000,0002 ADDRESS_S,012C,0004 THRESHOLD,-112 POWER,200", true);
+				Assert.Equal("438.0625 5 0 300 -112 200", Shown(app, "labelFrequency labelChannel textBoxPrimaryTx textBoxSecondaryTx " +
+					"labelThreshold labelOutputSatelPower"));
 			}
 		}
 
@@ -92,6 +104,7 @@ namespace RemoteControl.Tests
 			"textBoxDestinationMicrohardAddress labelRegion comboBoxMHRadioMode", "30 3 4 1234 1 2 USA hidden",
 			"trackBarRetransmissions=7 textBoxDestinationMicrohardAddress=abc", "RETRANSMIT,7 DESTADDRESS,1",
 			"labelRetransmissions textBoxDestinationMicrohardAddress", "7 1")]
+		[InlineData("MICROHARD", "textBoxNetworkAddress", "1234", "textBoxNetworkAddress=4321", "NETWORKADDRESS,4321", "textBoxNetworkAddress", "4321")]
 		[InlineData("MICROHARD_MODE", "labelOutputMicrohardPower comboBoxMHRadioMode comboBoxMHRadioChannel labelRegion labelRetransmissions " +
 			"comboBoxFECMode", "30 FAST 3 USA hidden hidden",
 			"comboBoxMHRadioMode=SLOW2 comboBoxMHRadioChannel=7", "MODE,SLOW2 CHANNEL,7", "comboBoxMHRadioMode comboBoxMHRadioChannel", "SLOW2 7")]
@@ -109,7 +122,8 @@ namespace RemoteControl.Tests
 
 				foreach (string s in sChanges.Split(' '))
 					Change(app, s.Split('=')[0], s.Split('=')[1]);
-				Save(app, "panelMicrohard", sSets);
+				// on MICROHARD the address boxes are saved after the query timer has opened the panel
+				Save(app, "panelMicrohard", sSets, sKind == "MICROHARD");
 				Assert.Equal(sShownAfter, Shown(app, sChanged));
 			}
 		}
@@ -158,7 +172,10 @@ namespace RemoteControl.Tests
 			}
 		}
 
-		/// <summary>A Microhard address is kept within 1..65535 when the box is left; text that is not a number becomes 1.</summary>
+		/// <summary>
+		/// An address is kept within its range when the box is left, a Microhard one within 1..65535 and a SATEL one within
+		/// 0..65535; text that is not a number becomes the lowest.
+		/// </summary>
 		[Theory]
 		[InlineData("textBoxUnitAddress", "0", "1")]
 		[InlineData("textBoxUnitAddress", "65536", "65535")]
@@ -167,12 +184,17 @@ namespace RemoteControl.Tests
 		[InlineData("textBoxDestinationMicrohardAddress", "-7", "1")]
 		[InlineData("textBoxDestinationMicrohardAddress", "300", "300")]
 		[InlineData("textBoxDestinationMicrohardAddress", "-99999999999", "1")]
-		public void MicrohardAddressesAreClamped(string sBox, string sTyped, string sKept)
+		[InlineData("textBoxPrimaryRx", "-3", "0")]
+		[InlineData("textBoxSecondaryTx", "65536", "65535")]
+		[InlineData("textBoxPrimaryTx", "-99999999999", "0")]
+		public void AddressesAreClamped(string sBox, string sTyped, string sKept)
 		{
 			using (App app = new App(null))
 			{
-				app.On(() => app.Field<Control>(sBox).Text = sTyped);
-				app.Call(sBox + "_Validated", null, EventArgs.Empty);
+				Control box = app.Field<Control>(sBox);
+				app.On(() => box.Text = sTyped);
+				// the box is left
+				app.On(() => typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty }));
 				Assert.Equal(sKept, app.Text(sBox));
 			}
 		}
