@@ -43,8 +43,9 @@ namespace RemoteControl.Tests
 			listener.Start();
 			int iPort = ((IPEndPoint)listener.LocalEndpoint).Port;
 			listener.Stop();
-			Process server = Start("bash", "-c \"exec python3 stubs/update_server.py --port " + iPort + " --root " + UpdateRoot + " > " + ServerLog + " 2>&1\"");
-			AppDomain.CurrentDomain.ProcessExit += (s, e) => { try { server.Kill(); } catch (Exception) { } };
+			// The server is stopped once this process has ended, however it ends.
+			Start("bash", "-c \"python3 stubs/update_server.py --port " + iPort + " --root " + UpdateRoot + " > " + ServerLog + " 2>&1 & " +
+				"while kill -0 " + Process.GetCurrentProcess().Id + " 2>/dev/null; do sleep 1; done; kill $!\"");
 			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + iPort);
 			// The program leaves the responses of its downloads open; each of its runs is a process
 			// of its own, but here they share one and its connections to the server.
@@ -229,6 +230,7 @@ namespace RemoteControl.Tests
 			Close();
 			try { m_Receiver.Kill(); } catch (InvalidOperationException) { }
 			File.Delete(PortName);
+			File.Delete(PortName + "peer");
 		}
 	}
 }
