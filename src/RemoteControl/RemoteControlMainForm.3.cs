@@ -981,26 +981,34 @@ namespace RemoteControl
         }
 
         /// <summary>
-        /// The address is clamped to 1..65535, a number beyond Int32 by its sign too. Text that is not
-        /// a number becomes 1.
+        /// Clamps the address in the box to iLowest..65535, a number beyond Int32 by its sign too.
+        /// Text that is not a number becomes iLowest.
         /// </summary>
-        private void textBoxUnitAddress_Validated(object sender, System.EventArgs e)
+        private void KeepAddressInRange(TextBox textBoxAddress, int iLowest)
         {
             try
             {
-                if (System.Int32.Parse(textBoxUnitAddress.Text) >= 65535)
-                    textBoxUnitAddress.Text = "65535";
-                else if (System.Int32.Parse(textBoxUnitAddress.Text) <= 1)
-                    textBoxUnitAddress.Text = "1";
+                if (System.Int32.Parse(textBoxAddress.Text) >= 65535)
+                    textBoxAddress.Text = "65535";
+                else if (System.Int32.Parse(textBoxAddress.Text) <= iLowest)
+                    textBoxAddress.Text = iLowest.ToString();
             }
             catch (System.FormatException)
             {
-                textBoxUnitAddress.Text = "1";
+                textBoxAddress.Text = iLowest.ToString();
             }
             catch (System.OverflowException)
             {
-                textBoxUnitAddress.Text = textBoxUnitAddress.Text.Trim().StartsWith("-") ? "1" : "65535";
+                textBoxAddress.Text = textBoxAddress.Text.Trim().StartsWith("-") ? iLowest.ToString() : "65535";
             }
+        }
+
+        /// <summary>
+        /// The address is clamped to 1..65535.
+        /// </summary>
+        private void textBoxUnitAddress_Validated(object sender, System.EventArgs e)
+        {
+            KeepAddressInRange(textBoxUnitAddress, 1);
 
             if (textBoxUnitAddress.Enabled == true)
             {
@@ -1010,26 +1018,11 @@ namespace RemoteControl
         }
 
         /// <summary>
-        /// Clamped to 1..65535 the same way as the unit address. Text that is not a number becomes
-        /// 1.
+        /// Clamped to 1..65535 the same way as the unit address.
         /// </summary>
         private void textBoxDestinationMicrohardAddress_Validated(object sender, System.EventArgs e)
         {
-            try
-            {
-                if (System.Int32.Parse(textBoxDestinationMicrohardAddress.Text) >= 65535)
-                    textBoxDestinationMicrohardAddress.Text = "65535";
-                else if (System.Int32.Parse(textBoxDestinationMicrohardAddress.Text) <= 1)
-                    textBoxDestinationMicrohardAddress.Text = "1";
-            }
-            catch (System.FormatException)
-            {
-                textBoxDestinationMicrohardAddress.Text = "1";
-            }
-            catch (System.OverflowException)
-            {
-                textBoxDestinationMicrohardAddress.Text = textBoxDestinationMicrohardAddress.Text.Trim().StartsWith("-") ? "1" : "65535";
-            }
+            KeepAddressInRange(textBoxDestinationMicrohardAddress, 1);
 
             if (textBoxDestinationMicrohardAddress.Enabled == true)
             {
@@ -1051,27 +1044,11 @@ namespace RemoteControl
         }
 
         /// <summary>
-        /// A SATEL address is kept within 0..65535 when its box is left, as the Microhard addresses
-        /// are kept within theirs. Text that is not a number becomes 0.
+        /// A SATEL address is kept within 0..65535 when its box is left.
         /// </summary>
         private void textBoxSatelAddress_Validated(object sender, System.EventArgs e)
         {
-            TextBox textBoxAddress = (TextBox)sender;
-            try
-            {
-                if (System.Int32.Parse(textBoxAddress.Text) >= 65535)
-                    textBoxAddress.Text = "65535";
-                else if (System.Int32.Parse(textBoxAddress.Text) <= 0)
-                    textBoxAddress.Text = "0";
-            }
-            catch (System.FormatException)
-            {
-                textBoxAddress.Text = "0";
-            }
-            catch (System.OverflowException)
-            {
-                textBoxAddress.Text = textBoxAddress.Text.Trim().StartsWith("-") ? "0" : "65535";
-            }
+            KeepAddressInRange((TextBox)sender, 0);
         }
 
         /// <summary>
