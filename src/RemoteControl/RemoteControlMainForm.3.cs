@@ -1093,7 +1093,7 @@ namespace RemoteControl
 
         private void comboBoxMHRadioMode_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (comboBoxMHRadioMode.Enabled == true)
+            if (comboBoxMHRadioMode.Enabled == true && comboBoxMHRadioMode.Focused == true)
             {
                 buttonSaveRadioConfig.Enabled = true;
                 m_bRadioModeChanged = true;

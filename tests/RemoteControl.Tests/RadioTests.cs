@@ -25,7 +25,7 @@ namespace RemoteControl.Tests
 				!c.Visible ? "hidden" : c is TrackBar ? ((TrackBar)c).Value.ToString() : c.Text.Trim())));
 		}
 
-		/// <summary>Sets a control's value as a user does; a text box is left with Tab.</summary>
+		/// <summary>Sets a control's value as a user does; a text box or combo box is focused and left with Tab.</summary>
 		static void Change(App app, string sControl, string sValue)
 		{
 			Control c = app.Field<Control>(sControl);
@@ -33,12 +33,13 @@ namespace RemoteControl.Tests
 			{
 				if (c is TrackBar)
 					((TrackBar)c).Value = int.Parse(sValue);
-				else if (c is ComboBox)
-					((ComboBox)c).SelectedItem = sValue;
 				else
 				{
 					c.Focus();
-					c.Text = sValue;
+					if (c is ComboBox)
+						((ComboBox)c).SelectedItem = sValue;
+					else
+						c.Text = sValue;
 					c.Parent.SelectNextControl(c, true, true, true, true);
 				}
 			});
@@ -122,8 +123,8 @@ namespace RemoteControl.Tests
 
 				foreach (string s in sChanges.Split(' '))
 					Change(app, s.Split('=')[0], s.Split('=')[1]);
-				// on MICROHARD the address boxes are saved after the query timer has opened the panel
-				Save(app, "panelMicrohard", sSets, sKind == "MICROHARD");
+				// the settings are saved after the query timer has opened the panel
+				Save(app, "panelMicrohard", sSets, true);
 				Assert.Equal(sShownAfter, Shown(app, sChanged));
 			}
 		}
