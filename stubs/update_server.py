@@ -1,6 +1,6 @@
 #!/usr/bin/env python3
 """Stand-in for the update web server at http://updates.example, reached as an HTTP proxy.
-Serves files under --root by URL path; prints each POST body as one line to stdout."""
+Serves files under --root by URL path; prints each POST's form body, decoded, as one line to stdout."""
 import argparse
 import os
 import sys
@@ -48,7 +48,7 @@ class Handler(BaseHTTPRequestHandler):
     def do_POST(self):
         length = int(self.headers.get("Content-Length") or 0)
         body = self.rfile.read(length) if length > 0 else b""
-        print(body.decode("utf-8", "replace").replace("\r", " ").replace("\n", " "), flush=True)
+        print(urllib.parse.unquote_plus(body.decode("utf-8", "replace")).replace("\r", " ").replace("\n", " "), flush=True)
         self.send_body(200, b"Thank you\n", "text/plain")
 
     def log_message(self, format, *args):

@@ -110,12 +110,12 @@ namespace VersionControl
 
 						if (lSize > 1023)
 						{
-							lSize /= 1023;
+							lSize /= 1024;
 							sNewHexFileSizeString = "(" + lSize + " kB)";
 						} 
 						if (lSize > 1023)
 						{
-							lSize /= 1023;
+							lSize /= 1024;
 							sNewHexFileSizeString = "(" + lSize + " MB)";
 						}
 					} 
@@ -133,12 +133,12 @@ namespace VersionControl
 
 						if (lSize > 1023)
 						{
-							lSize /= 1023;
+							lSize /= 1024;
 							sSizeString = "(" + lSize + " kB)";
 						} 
 						if (lSize > 1023)
 						{
-							lSize /= 1023;
+							lSize /= 1024;
 							sSizeString = "(" + lSize + " MB)";
 						}
 					}
@@ -190,6 +190,7 @@ namespace VersionControl
 									Process myProcess = new Process();
 									myProcess.StartInfo.FileName = "DorviVoUpdater.exe";
 									myProcess.StartInfo.Arguments = sExe + " " + sCurrentAppName + " " + sSize;
+									response.Close();
 									myProcess.Start();
 									return true;
 								}
@@ -215,17 +216,27 @@ namespace VersionControl
 										m_DownloadFileName = saveFileDialog.FileName;
 										fileThread.Start();
 									}
+									else
+									{
+										response.Close();
+									}
 								}
 							}
 							else
 							{
 								MessageBox.Show(response.StatusDescription, "Download Failure");
+								response.Close();
 							}
 						}
 						File.Delete("DorviVoUpdater.exe");
 					}
-					catch (IOException) 
+					catch (IOException e)
 					{
+						MessageBox.Show(e.Message, "Download Failure");
+					}
+					catch (WebException e)
+					{
+						MessageBox.Show(e.Message, "Download Failure");
 					}
 				}
 				else
@@ -290,8 +301,13 @@ namespace VersionControl
 			}
 			catch (IOException e) 
 			{
+				if (outfile != null)
+				{
+					outfile.Close();
+				}
 				MessageBox.Show(e.Message, "Download Failure");
 			}
+			reader.Close();
 
 			// if downloading new hex file, do not start exe
 			if (m_bDownloadHexFile)
@@ -325,15 +341,15 @@ namespace VersionControl
 			string sFatalError = "FatalError=" + "RemoteControl,"+ m_CurrentVersion;
 			if (e.Message != null)
 			{
-				sFatalError += "&ErrorMessage=" + e.Message;
+				sFatalError += "&ErrorMessage=" + WebUtility.UrlEncode(e.Message);
 			}
 			if (e.StackTrace != null)
 			{
-				sFatalError += "&StackTrace=" + e.StackTrace;
+				sFatalError += "&StackTrace=" + WebUtility.UrlEncode(e.StackTrace);
 			}
 			if (e.InnerException != null)
 			{
-				sFatalError += "&InnerException=" + e.InnerException.ToString();
+				sFatalError += "&InnerException=" + WebUtility.UrlEncode(e.InnerException.ToString());
 			}
 
 			RemoteControl.RemoteControlRegistryHandler rcReg = new RemoteControl.RemoteControlRegistryHandler();
@@ -409,8 +425,12 @@ namespace VersionControl
 				}
 				response.Close();
 			}
-			catch (Exception )
+			catch (Exception e)
 			{
+				if (bMessagebox)
+				{
+					MessageBox.Show(e.Message);
+				}
 			}
 		}
 	}

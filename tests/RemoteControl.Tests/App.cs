@@ -47,9 +47,6 @@ namespace RemoteControl.Tests
 			Start("bash", "-c \"python3 stubs/update_server.py --port " + iPort + " --root " + UpdateRoot + " > " + ServerLog + " 2>&1 & " +
 				"while kill -0 " + Process.GetCurrentProcess().Id + " 2>/dev/null; do sleep 1; done; kill $!\"");
 			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + iPort);
-			// The program leaves the responses of its downloads open; each of its runs is a process
-			// of its own, but here they share one and its connections to the server.
-			ServicePointManager.DefaultConnectionLimit = 100;
 			WaitUntil(() => { try { new TcpClient("127.0.0.1", iPort).Close(); return true; } catch (SocketException) { return false; } }, "the update server");
 		}
 

@@ -85,6 +85,20 @@ namespace RemoteControl.Tests
 			}
 		}
 
+		[Fact]
+		public void ANewerProgramThatTheServerFailsToSendIsReportedAndTheProgramGoesOn()
+		{
+			Releases(NewProgram);
+			File.Delete(Path.Combine(Dorvivo, "RemoteControl/1.0.0.1/RemoteControl.zip"));
+			using (App app = new App())
+			{
+				App.AnswerMessageBox("The latest version is 1.0.0.1.", "OK");
+				App.AnswerMessageBox("(404) Not Found", "OK");
+				Assert.False(app.Field<VersionChecker>("myVersion").bExitForNewVersion);
+				Assert.True(app.Running);
+			}
+		}
+
 		/// <summary>Fields compare as numbers, from the first; versions of different lengths are never newer.</summary>
 		[Theory]
 		[InlineData("1.10", "1.11", true)]
