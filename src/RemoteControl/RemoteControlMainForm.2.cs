@@ -91,10 +91,9 @@ namespace RemoteControl
                                     sLastSentHexFileLine = "";
                                     UInt32 byteRead = (UInt32)myVersion.m_HexFileStream.ReadByte();
                                     char c = (char)byteRead;
-                                    // Reads up to the 0x0A line end. ReadByte returns -1 at end of
-                                    // stream, which becomes 0xFFFFFFFF here and never equals 0x0A,
-                                    // so the file must end with a newline.
-                                    while (byteRead != 0x0A)
+                                    // Reads up to the 0x0A line end, or to the end of stream, where
+                                    // ReadByte returns -1, which becomes 0xFFFFFFFF here.
+                                    while (byteRead != 0x0A && byteRead != 0xFFFFFFFF)
                                     {
                                         sLastSentHexFileLine += c;
                                         byteRead = (UInt32)myVersion.m_HexFileStream.ReadByte();
@@ -286,22 +285,22 @@ namespace RemoteControl
 							}
 							else if(sSerialData.StartsWith("$>JDOWNLOAD,FAST,APP,READY"))
 							{
-								// Skips any bytes before the first ':' that starts a record; it
-								// reaches end of stream only if the file has no ':' at all.
+								// Skips any bytes before the next ':' that starts a record, or up
+								// to the end of stream.
 								char c;
 								UInt32 byteRead;
 								do
 								{
 									byteRead = (UInt32)myVersion.m_HexFileStream.ReadByte();
 									c = (char)byteRead;
-								} while (c != ':');
+								} while (c != ':' && byteRead != 0xFFFFFFFF);
 
 								// The ':' used up by the skip loop is put back at the start of the
 								// line.
 								sLastSentHexFileLine = ":";
 								byteRead = (UInt32)myVersion.m_HexFileStream.ReadByte();
 								c = (char)byteRead;
-								while (byteRead != 0x0A)
+								while (byteRead != 0x0A && byteRead != 0xFFFFFFFF)
 								{
 									sLastSentHexFileLine += c;
 									byteRead = (UInt32)myVersion.m_HexFileStream.ReadByte();

@@ -145,10 +145,15 @@ namespace RemoteControl.Tests
 			}
 		}
 
-		[Fact]
-		public void TheUpgradeShowsItsProgressAndHidesItsControlsAtTheEnd()
+		/// <summary>The file's last line is sent whether or not a newline ends it.</summary>
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void TheUpgradeShowsItsProgressAndHidesItsControlsAtTheEnd(bool bFinalNewline)
 		{
 			byte[] hex = File.ReadAllBytes(Path.Combine(Samples, "A320/1.11/A320_1_11.hex"));
+			if (!bFinalNewline)
+				hex = hex.Take(hex.Length - 1).ToArray();
 			using (App app = new App(null))
 			{
 				app.OpenPort();
@@ -161,7 +166,7 @@ namespace RemoteControl.Tests
 				// the timer stops here: each later tick is made by the test, as the timer would a second apart
 				app.On(() => { app.Call("timerUpgrade_Tick", null, null); timer.Enabled = false; });
 				Assert.True(app.Field<bool>("m_bUpgradeInProgress"));
-				Assert.Equal(2124L, app.Field<long>("m_lTotalHEXFileSize"));
+				Assert.Equal((long)hex.Length, app.Field<long>("m_lTotalHEXFileSize"));
 				Assert.Equal("100%", app.Text("labelDownloadTextProgress"));
 				Assert.True(app.Get("progressBarUpgrade", c => c.Visible));
 
@@ -169,8 +174,8 @@ namespace RemoteControl.Tests
 				App.WaitUntil(() => app.Field<long>("m_lSentHEXFileBytes") == 88, "two lines sent");
 				app.Call("timerUpgrade_Tick", null, null);
 				Assert.Equal(4, app.Get("progressBarUpgrade", c => ((ProgressBar)c).Value));
-				Assert.Equal("88 of 2124 bytes", app.Text("labelUpgradeFilePush"));
-				// 88 bytes in a second: 2036 bytes left take 23 s
+				Assert.Equal("88 of " + hex.Length + " bytes", app.Text("labelUpgradeFilePush"));
+				// 88 bytes in a second: 2035 or 2036 bytes left take 23 s
 				Assert.Equal("23 s left", app.Text("labelEstimatedTimeToCompletion"));
 
 				app.Send(string.Concat(Enumerable.Repeat("$OK\r\n", 47)));
@@ -182,8 +187,8 @@ namespace RemoteControl.Tests
 					"progressBarUpgrade", "labelUpgradeFilePush", "labelEstimatedTimeToCompletion" })
 					Assert.False(app.Get(s, c => c.Visible), s);
 
-				// a file the receiver refuses
-				app.Send("$>JDOWNLOAD,VERIFYING\r\n$>JDOWNLOAD,FAST,APP,INVALID\r\n");
+				// a file the receiver refuses, after it asked for a record when none was left
+				app.Send("$>JDOWNLOAD,FAST,APP,READY\r\n$>JDOWNLOAD,VERIFYING\r\n$>JDOWNLOAD,FAST,APP,INVALID\r\n");
 				App.AnswerMessageBox("Verifying", "OK");
 				App.AnswerMessageBox("Invalid Download File", "OK");
 			}
