@@ -539,13 +539,12 @@ namespace RemoteControl
 								{
 									MessageBox.Show("Error iPage=" + iPage.ToString());
 								}
-								// Start column. This parse has no FormatException handler, so bad
-								// text escapes through the outer catch only when it is an
-								// InvalidOperationException.
-								int iStartChar = int.Parse(sSerialData.Substring(12, 3));
+								int iStartChar = 0;
 								int iLCDDataLength = 0;
 								try
 								{
+									// Start column.
+									iStartChar = int.Parse(sSerialData.Substring(12, 3));
 									// The byte count is the three characters just before the last
 									// two, the "\r\n" at the end of the line.
 									iLCDDataLength = int.Parse(sSerialData.Substring(sSerialData.Length - 5, 3));

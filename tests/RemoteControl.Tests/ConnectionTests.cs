@@ -127,8 +127,8 @@ namespace RemoteControl.Tests
 			using (App app = new App(null))
 			{
 				app.OpenPort();
-				// page code 13: yellow only, page 3; columns 10 and 11
-				app.Send("$MENULCD,13,010,F01E,002\r\n");
+				// a start column that is no number is dropped; page code 13: yellow only, page 3; columns 10 and 11
+				app.Send("$MENULCD,13,0x0,F01E,002\r\n$MENULCD,13,010,F01E,002\r\n");
 				Bitmap image = app.Field<Bitmap>("m_LCDImage");
 				App.WaitUntil(() => app.On(() => image.GetPixel(10, 31).ToArgb()) == Color.Black.ToArgb(), "the page");
 				bool[] column10 = app.On(() => Enumerable.Range(24, 8).Select(y => image.GetPixel(10, y).ToArgb() == Color.Black.ToArgb()).ToArray());
