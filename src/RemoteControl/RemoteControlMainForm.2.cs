@@ -322,12 +322,11 @@ namespace RemoteControl
 								// stays true after another radio type is read.
 								if(sRadioType.StartsWith("L400") || sRadioType.StartsWith("NanoL400"))
 									m_bMicrohardL400 = true;
-								// These radio types set the power slider range directly; this is
-								// not marshalled to the UI thread.
+								// These radio types set the power slider range on the UI thread.
 								if(sRadioType.StartsWith("L400"))
-									trackBarMicrohardPower.Maximum = 37;
+									trackBarMicrohardPower.BeginInvoke(new InvokeDelegate(delegate { trackBarMicrohardPower.Maximum = 37; }));
 								else
-									trackBarMicrohardPower.Maximum = 30;
+									trackBarMicrohardPower.BeginInvoke(new InvokeDelegate(delegate { trackBarMicrohardPower.Maximum = 30; }));
 								sRadioVersion = sRadioVersion.Substring(0, sRadioVersion.IndexOfAny("\r\n".ToCharArray()));
 								labelRadioVersion.BeginInvoke(new InvokeDelegate(SetRadioVersionText));
 								m_bHaveRadioData = true;

@@ -129,6 +129,29 @@ namespace RemoteControl.Tests
 			}
 		}
 
+		/// <summary>The radio's version sets the power range on the form's thread, as Windows Forms checks under a debugger.</summary>
+		[Fact]
+		public void AnL400VersionSetsThePowerRangeOnTheFormsThread()
+		{
+			using (App app = new App(null))
+			{
+				app.OpenPort();
+				app.ShowTab(1);
+				app.On(() => app.Field<Control>("panelMicrohard").Visible = true);
+				Control.CheckForIllegalCrossThreadCalls = true;
+				try
+				{
+					app.Send("$>JRADIO,VERSION,MICROHARD,2.01,L400\r\n");
+					App.WaitUntil(() => app.Text("labelRadioVersion") == "2.01,L400", "the version");
+					Assert.Equal(37, app.Get("trackBarMicrohardPower", c => ((TrackBar)c).Maximum));
+				}
+				finally
+				{
+					Control.CheckForIllegalCrossThreadCalls = false;
+				}
+			}
+		}
+
 		[Fact]
 		public void NoRadioSearchBaudAndGgaAreShownAndTheSavedOnesComeBack()
 		{
