@@ -201,7 +201,7 @@ namespace RemoteControl
 				
 				// The version check runs on a worker thread so the form can open without waiting
 				// for it. When no check is made, the updater file is deleted instead.
-				if(m_bVersionCheck)
+				if(m_bCheckForNewVersion)
 				{
 					Thread xmlThread = new Thread(new ThreadStart(threadVersionCheck));
 					xmlThread.Start();

@@ -99,6 +99,19 @@ namespace RemoteControl.Tests
 			}
 		}
 
+		/// <summary>With version checking off nothing is asked, and an updater left from before is removed.</summary>
+		[Fact]
+		public void WithVersionCheckingOffTheOldUpdaterIsRemovedAtOnce()
+		{
+			Releases(NewProgram);
+			File.WriteAllText(Updater, "left over");
+			Thread ui = new Thread(() => new RemoteControlMainForm(false).Dispose());
+			ui.SetApartmentState(ApartmentState.STA);
+			ui.Start();
+			Assert.True(ui.Join(30000));
+			Assert.False(File.Exists(Updater));
+		}
+
 		/// <summary>Fields compare as numbers, from the first; versions of different lengths are never newer.</summary>
 		[Theory]
 		[InlineData("1.10", "1.11", true)]
