@@ -223,9 +223,9 @@ namespace RemoteControl
             myVersion = new VersionControl.VersionChecker();
             myVersion.bXmlVersionUpdate(GetType().Assembly.GetName().Name, GetType().Assembly.GetName().Version.ToString(), true, false);
             // The checker sets this when a newer version is being installed, and then the form
-            // closes.
+            // closes on its own thread.
             if(myVersion.bExitForNewVersion)
-                Close();
+                BeginInvoke(new InvokeDelegate(Close));
         }
 
 
