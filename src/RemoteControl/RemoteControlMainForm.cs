@@ -287,10 +287,10 @@ namespace RemoteControl
 		{
 			// Reads one hex digit. Example: '7' gives 55-48=7 and 'B' gives 66-55=11. Lowercase
 			// letters and any other character fall outside 0 to 15 and give -1.
-			int iRet;
+			int iRet = -1;
 			if(c_ >= '0' && c_ <= '9')
 				iRet = c_ - 48;
-			else
+			else if(c_ >= 'A')
 				iRet = c_ - 55;
 			if(iRet < 0 || iRet > 15)
 				iRet = -1;
