@@ -103,6 +103,11 @@ namespace RemoteControl.RadioControl
 				{
 					components.Dispose();
 				}
+				timerUpdateTerminal.Dispose();
+				if(_myRegMRUCommandList != null)
+				{
+					_myRegMRUCommandList.Close();
+				}
 			}
 			base.Dispose( disposing );
 		}
