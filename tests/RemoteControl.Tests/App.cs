@@ -71,10 +71,21 @@ namespace RemoteControl.Tests
 			});
 			m_UiThread.SetApartmentState(ApartmentState.STA);
 			m_UiThread.IsBackground = true;
-			m_UiThread.Start();
-			WaitUntil(() => (Form = Application.OpenForms.OfType<RemoteControlMainForm>().FirstOrDefault()) != null && Form.IsHandleCreated, "the main form");
-			// the version check at start is done (or found no server)
-			WaitUntil(() => Field<object>("myVersion") != null, "the version check");
+			// a form that an earlier run left open is not this run's
+			RemoteControlMainForm[] earlier = Application.OpenForms.OfType<RemoteControlMainForm>().ToArray();
+			try
+			{
+				m_UiThread.Start();
+				WaitUntil(() => (Form = Application.OpenForms.OfType<RemoteControlMainForm>().FirstOrDefault(f => !earlier.Contains(f))) != null &&
+					Form.IsHandleCreated, "the main form");
+				// the version check at start is done (or found no server)
+				WaitUntil(() => Field<object>("myVersion") != null, "the version check");
+			}
+			catch (Exception)
+			{
+				Dispose();
+				throw;
+			}
 		}
 
 		static string FindRoot()
@@ -111,7 +122,13 @@ namespace RemoteControl.Tests
 		{
 			if (!m_UiThread.IsAlive)
 				throw new InvalidOperationException("The program has ended", MainException);
-			return (T)Form.Invoke(f);
+			if (!Form.InvokeRequired)
+				return f();
+			// a form's thread that hangs fails the test instead of the whole run
+			IAsyncResult result = Form.BeginInvoke(f);
+			if (!result.AsyncWaitHandle.WaitOne(60000))
+				throw new TimeoutException("The form's thread did not answer");
+			return (T)Form.EndInvoke(result);
 		}
 
 		public void On(Action a) { On(() => { a(); return 0; }); }
@@ -217,7 +234,7 @@ namespace RemoteControl.Tests
 
 		public void Close()
 		{
-			if (m_UiThread.IsAlive)
+			if (m_UiThread.IsAlive && Form != null)
 				On(() => Form.Close());
 			m_UiThread.Join(30000);
 		}
