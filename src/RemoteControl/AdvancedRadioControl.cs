@@ -138,7 +138,7 @@ namespace RemoteControl.RadioControl
 			this.textBox1.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
 			this.textBox1.Size = new System.Drawing.Size(455, 375);
 			this.textBox1.TabIndex = 0;
-			this.textBox1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.listBox1_KeyPress);
+			this.textBox1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox1_KeyPress);
 			// 
 			// buttonQuit
 			// 
@@ -218,7 +218,7 @@ namespace RemoteControl.RadioControl
 			SaveMRUCommandList();
 		}
 
-		private void listBox1_KeyPress(object sender, KeyPressEventArgs e)
+		private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			OnUserRequest(sender,e);
 		}

@@ -83,7 +83,7 @@ namespace RemoteControl
         private System.Windows.Forms.Panel panelMicrohard;
         private System.Windows.Forms.TrackBar trackBarMicrohardPower;
         private System.Windows.Forms.Label labelOutputMicrohardPower;
-        private System.Windows.Forms.Label label1MHOutputPower;
+        private System.Windows.Forms.Label labelMHOutputPower;
         private System.Windows.Forms.Label labelRadioRetransmissions;
         private System.Windows.Forms.TextBox textBoxDestinationMicrohardAddress;
         private System.Windows.Forms.Label labelRadioDestinationAddress;
@@ -363,7 +363,7 @@ namespace RemoteControl
             this.label10 = new System.Windows.Forms.Label();
             this.labelOutputSatelPower = new System.Windows.Forms.Label();
             this.trackBarSatelOutputPower = new System.Windows.Forms.TrackBar();
-            this.label1MHOutputPower = new System.Windows.Forms.Label();
+            this.labelMHOutputPower = new System.Windows.Forms.Label();
             this.labelOutputMicrohardPower = new System.Windows.Forms.Label();
             this.trackBarMicrohardPower = new System.Windows.Forms.TrackBar();
             this.labelRegionStatic = new System.Windows.Forms.Label();
@@ -482,7 +482,7 @@ namespace RemoteControl
             // menuItemConnect_COM2
             // 
             this.menuItemConnect_COM2.Text = "COM2";
-            this.menuItemConnect_COM2.Click += new System.EventHandler(this.menuItem_ConnectCOM2_Click);
+            this.menuItemConnect_COM2.Click += new System.EventHandler(this.menuItemConnect_COM2_Click);
             // 
             // menuItemConnect_COM3
             // 
@@ -787,7 +787,7 @@ namespace RemoteControl
             this.buttonSaveRadioConfig.Size = new System.Drawing.Size(62, 22);
             this.buttonSaveRadioConfig.Text = "Save";
             this.buttonSaveRadioConfig.Enabled = false;
-            this.buttonSaveRadioConfig.Click += new System.EventHandler(this.button1_Click);
+            this.buttonSaveRadioConfig.Click += new System.EventHandler(this.buttonSaveRadioConfig_Click);
             // 
             // panelSatel
             // 
@@ -824,7 +824,7 @@ namespace RemoteControl
             // 
             // panelMicrohard
             // 
-            this.panelMicrohard.Controls.Add(this.label1MHOutputPower);
+            this.panelMicrohard.Controls.Add(this.labelMHOutputPower);
             this.panelMicrohard.Controls.Add(this.labelOutputMicrohardPower);
             this.panelMicrohard.Controls.Add(this.trackBarMicrohardPower);
             this.panelMicrohard.Controls.Add(this.labelRegionStatic);
@@ -936,7 +936,7 @@ namespace RemoteControl
             this.trackBarChannel.Minimum = 0;
             this.trackBarChannel.Maximum = 255;
             this.trackBarChannel.TickFrequency = 16;
-            this.trackBarChannel.ValueChanged += new System.EventHandler(this.trackBar1_ValueChanged);
+            this.trackBarChannel.ValueChanged += new System.EventHandler(this.trackBarChannel_ValueChanged);
             // 
             // label5
             // 
@@ -1022,7 +1022,7 @@ namespace RemoteControl
             this.trackBarThreshold.Minimum = -130;
             this.trackBarThreshold.Maximum = -60;
             this.trackBarThreshold.Value = -130;
-            this.trackBarThreshold.ValueChanged += new System.EventHandler(this.trackBar2_ValueChanged);
+            this.trackBarThreshold.ValueChanged += new System.EventHandler(this.trackBarThreshold_ValueChanged);
             // 
             // label10
             // 
@@ -1047,11 +1047,11 @@ namespace RemoteControl
             this.trackBarSatelOutputPower.TickFrequency = 100;
             this.trackBarSatelOutputPower.ValueChanged += new System.EventHandler(this.trackBarOutputPower_ValueChanged);
             // 
-            // label1MHOutputPower
+            // labelMHOutputPower
             // 
-            this.label1MHOutputPower.Location = new System.Drawing.Point(4, 4);
-            this.label1MHOutputPower.Size = new System.Drawing.Size(70, 16);
-            this.label1MHOutputPower.Text = "Power dBm";
+            this.labelMHOutputPower.Location = new System.Drawing.Point(4, 4);
+            this.labelMHOutputPower.Size = new System.Drawing.Size(70, 16);
+            this.labelMHOutputPower.Text = "Power dBm";
             // 
             // labelOutputMicrohardPower
             // 
@@ -1624,8 +1624,8 @@ namespace RemoteControl
             this.KeyPreview = true;
             this.Menu = this.mainMenu1;
             this.Text = "RemoteControl";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form1_KeyDown);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.RemoteControlMainForm_Closing);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.RemoteControlMainForm_KeyDown);
             this.tabControl1.ResumeLayout(false);
             this.tabPageLCD.ResumeLayout(false);
             this.tabPageRadio.ResumeLayout(false);

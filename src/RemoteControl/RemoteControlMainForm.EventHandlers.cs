@@ -78,7 +78,7 @@ namespace RemoteControl
         /// If the advanced radio dialog is still open, closing is cancelled and the dialog is
         /// closed first. The user has to close the form again.
         /// </summary>
-        private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void RemoteControlMainForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // is Advanced radio dialog late open?
             if (AdvancedRadioControl.Visible)               
@@ -150,7 +150,7 @@ namespace RemoteControl
             menuSetupCOMportClick(menuItemConnect_COM1.Text);
         }
 
-        private void menuItem_ConnectCOM2_Click(object sender, System.EventArgs e)
+        private void menuItemConnect_COM2_Click(object sender, System.EventArgs e)
         {
             menuSetupCOMportClick(menuItemConnect_COM2.Text);
         }
@@ -369,7 +369,7 @@ namespace RemoteControl
                 // sequence as form closing.
                 if (AdvancedRadioControl.Visible)
                     AdvancedRadioControl.CloseDialog();
-                Form1_Closing(sender, new CancelEventArgs());
+                RemoteControlMainForm_Closing(sender, new CancelEventArgs());
 
                 // Flushes and discards both buffers before closing so that no leftover bytes reach
                 // the next connection.
@@ -779,7 +779,7 @@ namespace RemoteControl
         }
 
 
-        private void trackBar1_ValueChanged(object sender, System.EventArgs e)
+        private void trackBarChannel_ValueChanged(object sender, System.EventArgs e)
         {
             labelChannel.Text = trackBarChannel.Value.ToString();
 
@@ -853,7 +853,7 @@ namespace RemoteControl
             }
         }
 
-        private void trackBar2_ValueChanged(object sender, System.EventArgs e)
+        private void trackBarThreshold_ValueChanged(object sender, System.EventArgs e)
         {
             labelThreshold.Text = trackBarThreshold.Value.ToString();
             if (trackBarThreshold.Enabled == true)
@@ -868,7 +868,7 @@ namespace RemoteControl
         /// read back from the radio. SATEL and Microhard saving go through their own timers, while
         /// NONE sends its changed commands right here.
         /// </summary>
-        private void button1_Click(object sender, System.EventArgs e) // done so you can force a radio search
+        private void buttonSaveRadioConfig_Click(object sender, System.EventArgs e) // done so you can force a radio search
         {
             if (labelRadioMfr.Text == "SATEL")
             {

@@ -701,7 +701,7 @@ namespace RemoteControl
 		/// Steps through the baud search, moving one state each timer tick: open the port, wait two
 		/// ticks for a reply, then either keep the link or try the next rate.
 		/// </summary>
-		private void iAutoBaudFind()
+		private void AutoBaudFind()
 		{
 			switch(m_iAutoBaudState)
 			{
@@ -886,7 +886,7 @@ namespace RemoteControl
 			}
 			if(timerAutoBaud.Enabled)
 			{
-				iAutoBaudFind();
+				AutoBaudFind();
 			}
 		}
 		
@@ -895,7 +895,7 @@ namespace RemoteControl
 			menuItem_Connect.Enabled = false;
 			// The search starts at index 2 of the rate table, not at the first entry.
 			m_iBaudIndex = 2;
-			iAutoBaudFind();
+			AutoBaudFind();
 		}
 
 		private void pictureBoxUp_Click(object sender, System.EventArgs e)
@@ -922,7 +922,7 @@ namespace RemoteControl
 			}
 		}
 
-		private void Form1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void RemoteControlMainForm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if(e.KeyCode == Keys.Up)
 			{

@@ -41,7 +41,7 @@ namespace RemoteControl.Tests
 				Assert.Equal("$JI", app.On(() => commands.Items[0]));
 
 				// a command typed a key at a time
-				MethodInfo keyPress = typeof(AdvancedRadioControl).GetMethod("listBox1_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+				MethodInfo keyPress = typeof(AdvancedRadioControl).GetMethod("textBox1_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
 				foreach (char c in "$JAPP\r\n")
 					app.On(() => keyPress.Invoke(terminal, new object[] { null, new KeyPressEventArgs(c) }));
 				App.WaitUntil(() => app.On(() => Part<TextBox>(terminal, "textBox1").Text).Contains("$>JAPP,WAASRTKB"), "the typed command's reply");

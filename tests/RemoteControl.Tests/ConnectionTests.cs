@@ -111,7 +111,7 @@ namespace RemoteControl.Tests
 				app.WaitReceived("$JRELAY,PORTC,$MENUARROW,DOWN");
 				App.WaitUntil(() => ImageHash(app) != iMenu, "the changed screen");
 
-				app.Call("Form1_KeyDown", null, new KeyEventArgs(Keys.Enter));
+				app.Call("RemoteControlMainForm_KeyDown", null, new KeyEventArgs(Keys.Enter));
 				app.WaitReceived("$JRELAY,PORTC,$MENUARROW,ENTER");
 				// a sub-screen lights the yellow LED alone
 				App.WaitUntil(() => InFront(app, "pictureBoxYellowLED") && !InFront(app, "pictureBoxGreenLED"), "the sub-screen's LEDs");
