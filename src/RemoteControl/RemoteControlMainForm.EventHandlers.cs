@@ -123,7 +123,7 @@ namespace RemoteControl
                 // Restore the original COM port baud rate
                 if (sSetBaudOnClose.Length > 0)
                     serialPort.WriteLine("$JBAUD," + sSetBaudOnClose + "\r\n" + "$JSAVE\r\n");
-                else if (m_iOriginalBaudRate != (int)0)
+                else if (m_iOriginalBaudRate != 0)
                     serialPort.WriteLine("$JBAUD," + m_iOriginalBaudRate.ToString() + "\r\n" + "$JSAVE\r\n");
 
                 while (serialPort.BytesToWrite > 0)                       // make sure all data is out of port before closing

@@ -28,7 +28,7 @@ namespace RemoteControl
 						// below works on the raw value.
 						char readData = (char)(byte)serialPort.ReadChar();
 						// only grab readible characters
-						if((byte)readData >= 0x0a && (byte)readData <= 0xa0)
+						if(readData >= 0x0a && readData <= 0xa0)
 						{
 							// While the advanced radio panel is shown it takes every byte itself
 							// and nothing is collected here for line parsing.

@@ -181,10 +181,10 @@ namespace RemoteControl
 			m_LCDImage = new Bitmap(128, 64, PixelFormat.Format24bppRgb);
 			{
 				int iW;
-				for(iW = 0; iW < 128; iW++)
+				for(iW = 0; iW < m_LCDImage.Width; iW++)
 				{
 					int iH;
-					for(iH = 0; iH < 64; iH++)
+					for(iH = 0; iH < m_LCDImage.Height; iH++)
 					{
 						m_LCDImage.SetPixel(iW, iH, System.Drawing.Color.CornflowerBlue);
 					}
@@ -1007,7 +1007,7 @@ namespace RemoteControl
 			m_iSingleReadCoordinate = (-1);
 			// 32 entries fill every raw slot, so adding is disabled from then on.
 			// EnableBaseStationGui applies the same rule again after it enables controls.
-			if(listBoxCoordinates.Items.Count >= 32)
+			if(listBoxCoordinates.Items.Count >= EclipseRawCoords.Length)
 			{
 				buttonAdd.Enabled = false;
 				textBoxLatitude.Enabled = false;
@@ -1052,7 +1052,7 @@ namespace RemoteControl
 			listBoxCoordinates.Enabled = bEnable_;
 			// The 32-entry limit is applied after enabling, so a full list stays locked even when
 			// bEnable_ is true.
-			if(listBoxCoordinates.Items.Count >= 32)
+			if(listBoxCoordinates.Items.Count >= EclipseRawCoords.Length)
 			{
 				buttonAdd.Enabled = false;
 				textBoxLatitude.Enabled = false;

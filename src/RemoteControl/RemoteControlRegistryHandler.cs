@@ -62,11 +62,10 @@ namespace RemoteControl
 		{
 			get
 			{
-				string s = "&RegisteredOrganization=" + RegisteredOrganization +
+				return "&RegisteredOrganization=" + RegisteredOrganization +
 					"&RegisteredOwner=" + RegisteredOwner + 
 					"&ProductName=" + ProductName + 
 					"&CSDVersion=" + CSDVersion;
-				return s;
 			}
 		}
 
@@ -127,9 +126,8 @@ namespace RemoteControl
 		{
 			get
 			{
-				string s = "&InstalledDotNetVersions=" + InstalledDotNetVersions +
+				return "&InstalledDotNetVersions=" + InstalledDotNetVersions +
 					"&InstalledCompactDotNetVersions=" + InstalledCompactDotNetVersions;
-				return s;
 			}
 		}
 
@@ -175,14 +173,12 @@ namespace RemoteControl
 		{
 			get
 			{
-				string s = "&Startups=" + Startups +
+				return "&Startups=" + Startups +
 							"&TabClickLCD=" + TabClickLCD +
 							"&TabClickRadio=" + TabClickRadio +
 							"&TabClickRadioExpert=" + TabClickRadioExpert +
 							"&TabClickBase=" + TabClickBase +
 							"&AdvancedRadioControl=" + AdvancedRadioControl;
-
-				return s;
 			}
 		}
 
